@@ -139,7 +139,7 @@ public class BikeController : MonoBehaviour
 		isReadyToGo = true;
 		guiCountDown.gameObject.SetActive(false);
 		PatternManager.SharedInstance.setLevelDifficulty(PlayerPrefs.GetInt("LevelIndex"));
-		MySound.playSound((isBikeActive) ? SOUND_CLIP.BIKE : SOUND_CLIP.CYCLE, myTransform, true);
+		MySound.playSound((isBikeActive) ? SOUND_CLIP.BIKE_DRIVE : SOUND_CLIP.CYCLE, myTransform, true);
 		// Nitro charges start to refill 2 s after GO. They refill every 0.5 s with the bonus and
 		// every 2 s without it.
 		InvokeRepeating("updateNitro", 2f, (isBonusNitroFillRate == 1) ? 0.5f : 2f);
@@ -227,7 +227,7 @@ public class BikeController : MonoBehaviour
 		if ((bikeSpeed < (maxBikeSpeed - 10)) && playBrakesound == 0 && isBreakApply)
 		{
 			playBrakesound = 1;
-			MySound.playSound((isBikeActive) ? SOUND_CLIP.BIKE_BRAKE : SOUND_CLIP.CYCLE_BREAK, CameraTarget, false);
+			MySound.playSound((isBikeActive) ? SOUND_CLIP.BIKE_BRAKE : SOUND_CLIP.CYCLE_BRAKE, CameraTarget, false);
 		}
 		else if ((bikeSpeed > (maxBikeSpeed - 10)) && playBrakesound == 1 && !isBreakApply)
 		{
@@ -240,7 +240,7 @@ public class BikeController : MonoBehaviour
 		{
 			// The button image is offset by nitroCount, so each charge level shows its own
 			// texture.
-			if (gui.Button(852, 532, 101, 101, IMAGE_TYPE.BTN_NITRO_ACTIVE + nitroCount, IMAGE_TYPE.BTN_NITRO_ACTIVE + nitroCount) || (Application.isEditor && Input.GetKeyDown(KeyCode.N)))
+			if (gui.Button(852, 532, 101, 101, IMAGE_TYPE.BTN_NITRO_NORMAL + nitroCount, IMAGE_TYPE.BTN_NITRO_NORMAL + nitroCount) || (Application.isEditor && Input.GetKeyDown(KeyCode.N)))
 			{
 				// Refilling stops while nitro is in use. One charge is spent at once, and then one
 				// every 1.2 s.
@@ -312,7 +312,7 @@ public class BikeController : MonoBehaviour
 					gui.BeginGroup(582.0f, 35.67f, 279 * distTravelled, 4, string.Empty);
 					gui.DrawTexture(0, 0, 279, 4, IMAGE_TYPE.DIST_TRAVELLED);
 					gui.EndGroup();
-					gui.DrawTexture(564 + (279 * distTravelled), 2.3199978f, 56, 39, (isBikeActive) ? IMAGE_TYPE.LEVEL_3_BIKE : IMAGE_TYPE.LEVEL_3_CYCLE);
+					gui.DrawTexture(564 + (279 * distTravelled), 2.3199978f, 56, 39, (isBikeActive) ? IMAGE_TYPE.DISTANCE_BIKE : IMAGE_TYPE.DISTANCE_CYCLE);
 					gui.DrawTexture(5, 65, 128, 31, IMAGE_TYPE.TEX_KM_BG);
 					// Each lap is labelled as 5 KM, so 3 laps read as "/15.0 KM".
 					gui.Label(-37f, 55, 200, 50, distanceInKM.ToString("0.0") + "/" + (PatternManager.SharedInstance.totalLaps * 5).ToString("0.0") + " KM", 18, 2, Color.yellow, TextAnchor.MiddleCenter);
@@ -498,7 +498,7 @@ public class BikeController : MonoBehaviour
 		
 		isBlinking = false;
 			
-		MySound.playSound((isBikeActive) ? SOUND_CLIP.BIKE : SOUND_CLIP.CYCLE, myTransform, true);
+		MySound.playSound((isBikeActive) ? SOUND_CLIP.BIKE_DRIVE : SOUND_CLIP.CYCLE, myTransform, true);
 	}
 
 	public void startBlinking()
@@ -525,7 +525,7 @@ public class BikeController : MonoBehaviour
 		if (nitroCount == 1)
 		{
 			MySound.StopSound(SOUND_CLIP.NITRO, transform);
-			MySound.playSound((isBikeActive) ? SOUND_CLIP.BIKE : SOUND_CLIP.CYCLE, myTransform, true);
+			MySound.playSound((isBikeActive) ? SOUND_CLIP.BIKE_DRIVE : SOUND_CLIP.CYCLE, myTransform, true);
 		}
 	}
 
@@ -898,7 +898,7 @@ public class BikeController : MonoBehaviour
 				// the road speed.
 				if (!isBikeActive)
 					speed = 1.5f;
-				MySound.playSound((isBikeActive) ? SOUND_CLIP.BIKE : SOUND_CLIP.CYCLE, myTransform, true);
+				MySound.playSound((isBikeActive) ? SOUND_CLIP.BIKE_DRIVE : SOUND_CLIP.CYCLE, myTransform, true);
 					jumpCamera.gameObject.SetActive (false);
 				break;
 				

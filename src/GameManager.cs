@@ -660,7 +660,7 @@ public class GameManager : MonoBehaviour {
 		// frame.
 		if(InGameController.SharedInstance.currentPopup==POPUPTYPE.NONE){
 			InGameController.SharedInstance.isShowHelpPopup = false;
-		}else if(InGameController.SharedInstance.currentPopup==POPUPTYPE.ROB_POPUP){
+		}else if(InGameController.SharedInstance.currentPopup==POPUPTYPE.ROBPOPUP){
 			if(InGameController.SharedInstance.robPopupShow){
 				gui.DrawTexture(280, 213, 188, 123, IMAGE_TYPE.TEXT_ROBPOPUP);
 				// Time is frozen only when it is exactly 1, so the pause menu's tiny timeScale is

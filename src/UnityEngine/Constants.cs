@@ -507,4 +507,63 @@ public enum INGAME_STATES
     GAMEPLAY = 1,
     GAMEFINISHED = 2
 }
+
+public enum GAME_STATE
+{
+    SPLASHSCREEN,
+    NIF_SCREEN,
+    MAINMENU,
+    LOADING,
+    LEVELSELECTION,
+    LEVELSURVIVAL,
+    CUTSCENE,
+    INGAME,
+    INGAMEROBERY,
+    INGAMEFIGHT,
+    PAUSEMENU,
+    CREDITS,
+    HELP,
+    STORE,
+    EXIT
+}
+
+public enum BIKE_STATES
+{
+    IDLE_WITH_LEG_DOWN,
+    IDLE_TO_SITTING_IDLE,
+    IDLE,
+    SKID,
+    JUMP,
+    WIN_ACTION
+}
+
+/// <summary>
+/// NONE = 0 comes first, so an enemy whose state was never set holds NONE.
+/// </summary>
+public enum ENEMY_FIGHT_STATES
+{
+    NONE = 0,
+    IDLE,
+    MOVE,
+    LEFTPUNCH,
+    RIGHTPUNCH,
+    DOUBLE_PUNCH,
+    PUNCH_KICK,
+    ROUND_KICK,
+    HURT,
+    KICK_HURT,
+    FRONT_KICK_HURT,
+    COMBO_HURT,
+    FLYING_JUMP_KICK_HURT,
+    PUNCH_KICK_HURT,
+    DEATH,
+    COMBO_KICK_FALL,
+    BACK_GETUP,
+    FRONT_GETUP,
+    BLOCK,
+    COMBO_GRAB_HURT,
+    COMBO_PUNCH_HURT,
+    MOVE_TO_SPAWN_POINT,
+    MOVE_SIDEWAYS
+}
 }
