@@ -90,14 +90,14 @@ public class GameManager : MonoBehaviour {
 		// GameObject, so state such as totalGameCoins and currentState carries across levels.
 		if (current != null && current != this) {
 			Destroy (gameObject);
+			return;
 		} else {
 			DontDestroyOnLoad (gameObject);
 			current = this;
 			myTransform = transform;
 		}
 		
-		// This runs even on a duplicate that was just destroyed. Destroy takes effect at frame
-		// end, and on a duplicate myTransform is still unassigned here.
+		// Only the surviving instance gets here: a duplicate has returned above.
 		if(myTransform.gameObject.GetComponent<GUIManager> () == null){
 			myTransform.gameObject.AddComponent<GUIManager> ();
 		}	
