@@ -731,7 +731,7 @@ public class GameManager : MonoBehaviour {
 			// same frame, which still names the scene loaded before this call.
 			Application.LoadLevel("MAIN_MENU");
 			
-			if(GameStates.previousState==GAME_STATE.INGAMEROBERY){
+			if(GameStates.currentState==GAME_STATE.INGAMEROBERY){
 				StartCoroutine (SharedInstance.LoadInGame( Application.loadedLevelName ,0.05f , true));
 			}else{
 				StartCoroutine (SharedInstance.LoadInGame( Application.loadedLevelName ,0.05f , false));

@@ -50,7 +50,7 @@ public class Salman : MonoBehaviour {
 	void Update()
 	{
 		// The punch knocks the guard out once its clip has played.
-		if (currentState == SALMAN_STATES.PUNCH && !animation.isPlaying)
+		if (currentState == SALMAN_STATES.PUNCH && !animation.IsPlaying("PUNCH"))
 		{
 			enemy.SetActive(false);
 			isEnemyColliding = false;

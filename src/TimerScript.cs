@@ -135,8 +135,8 @@ public class TimerScript : MonoBehaviour {
 		}
 		if (seconds + sec >= 60)
 		{
-			addTimeMin(1);
 			seconds = seconds + sec - 60;
+			addTimeMin(1);
 		}
 		else
 		{

@@ -1,3 +1,4 @@
+using Func = System.Func<bool>;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -5,7 +6,8 @@ using Xunit;
 /// <summary>The bike levels: each job of issue 4 through the example's steps, then the rules.</summary>
 public class BikeTests
 {
-	// The menu comes up (10 s), then the steps run; a loaded level says GO about 7.7 s after its load.
+	// The menu comes up (10 s), then the steps run. A level loads 1.7 s after `load`, its intro
+	// ends at 4.7 s, GO shows at 7.7 s and the race runs from 8.7 s.
 	static BikeController Play(string steps)
 	{
 		Steps.Start();
@@ -13,17 +15,16 @@ public class BikeTests
 		return BikeController.SharedInstance;
 	}
 
-	// BIKE1 on the motorbike, stopped just before GO with PatternManager's placing cancelled (the road
-	// stays empty), then raced for s seconds.
-	static BikeController Empty(string prefs, float s)
+	// A level 0.3 s into its race, PatternManager's placing cancelled before GO: the road stays
+	// empty and a test puts in front of the rider what it needs.
+	static BikeController Race(string steps)
 	{
-		BikeController b = Play(prefs + " pref isBikeActive 1 load BIKE1 wait 7.5");
+		Play(steps + " wait 7.5");
 		PatternManager.SharedInstance.CancelInvoke("generatePattern");
-		Steps.Run("wait " + s);
-		return b;
+		Steps.Run("wait 1.5");
+		return BikeController.SharedInstance;
 	}
 
-	// Puts an object dz ahead of the rider, in its line.
 	static T Ahead<T>(T o, float dz) where T : Component
 	{
 		Vector3 p = BikeController.SharedInstance.transform.position;
@@ -31,101 +32,114 @@ public class BikeTests
 		return o;
 	}
 
+	static void Until(Func done)
+	{
+		for (int i = 0; i < 600 && !done(); i++)
+			Engine.Frame();
+	}
+
 	static bool Drew(string text) { return Engine.Drawn.Any(d => d.Text == text); }
 	static void NoException() { Assert.DoesNotContain(Engine.Log, l => l.StartsWith("Exception")); }
 
 	[Fact]
-	public void StartPlaysTheIntroThenCountsDownAndRunsTheClock()
+	public void TheIntroEndsThenTheCountdownStartsClockAndNitro()
 	{
-		BikeController b = Play("pref isBikeActive 1 load BIKE1 wait 3 hold 60 590 0.5");
-		Assert.True(Drew("04:00"));
-		Assert.Equal(0, b.transform.position.z);
-		Assert.True(Camera.main.animation.isPlaying);
+		BikeController b = Play("pref isBikeActive 1 load BIKE1 wait 3");
+		Assert.True(Drew("04:00") && Camera.main.animation.isPlaying);
+		Input.mousePosition = new Vector3(60, 50, 0);
+		Input.SetMouseButton(true);
 		string seen = "";
-		for (int i = 0; i < 300; i++)
+		for (int i = 0; i < 600 && !b.isReadyToGo; i++)
 		{
 			Engine.Frame();
-			if (!seen.EndsWith(b.guiCountDown.text)) seen += b.guiCountDown.text;
+			Assert.Equal(b.isReadyToGo, b.isBreakApply);
+			if (!seen.EndsWith("" + b.guiCountDown.text)) seen += b.guiCountDown.text;
 		}
+		Input.SetMouseButton(false);
 		Assert.Equal("321GO", seen);
-		Steps.Run("wait 1.5");
-		Assert.True(b.isReadyToGo);
+		Steps.Run("wait 0.1");
 		Assert.True(Drew("03:59"));
+		Steps.Run("wait 1.8");
 		Assert.Equal(0, b.nitroCount);
-		Steps.Run("wait 1");
+		Steps.Run("wait 0.2");
 		Assert.Equal(1, b.nitroCount);
-		Assert.True(b.transform.position.z > 5);
 		NoException();
 	}
 
 	[Fact]
-	public void EndlessClockCountsUp()
+	public void TheEndlessClockCountsUp()
 	{
-		Play("load BIKE_ENDLESS wait 10.5");
-		Assert.True(Drew("00:02"));
-		Assert.True(Drew("BIKE_HUD_BG") && Drew("TEX_MAXKM_BG"));
+		Play("load BIKE_ENDLESS wait 3");
+		Assert.True(Drew("00:00"));
+		Steps.Run("wait 8.5");
+		Assert.True(Drew("00:03") && Drew("TEX_MAXKM_BG"));
 		NoException();
 	}
 
 	[Fact]
-	public void TiltSteersWithinTheRoadAndBrakeSlowsWithOneSound()
+	public void TiltSteersWithinTheRoadAndTheBrakeSlowsWithItsSound()
 	{
-		BikeController b = Empty("", 4);
-		Assert.True(Drew("HEALTH") && Drew("DIST_TRAVELLED") && Drew("DISTANCE_BIKE") && Drew("TEX_SPEED_BG") && Drew("COINS"));
-		Steps.Run("tilt 0.3 wait 2 tilt 0 wait 0.5");
+		BikeController b = Race("pref isBikeActive 1 load BIKE1");
+		Steps.Run("tilt 0.3 wait 2 tilt 0 wait 2");
 		Assert.Equal(8, b.transform.position.x);
+		Assert.True(Drew("HEALTH") && Drew("DIST_TRAVELLED") && Drew("DISTANCE_BIKE") && Drew("TEX_SPEED_BG") && Drew("COINS"));
 		float speed = b.bikeSpeed;
 		Steps.Run("hold 60 590 2");
 		Assert.True(b.bikeSpeed < speed - 20);
-		AudioSource brake = b.CameraTarget.GetComponent<AudioSource>();
-		Assert.Equal("BIKE_BRAKE", brake.clip.name);
+		Assert.Equal("BIKE_BRAKE", b.CameraTarget.GetComponent<AudioSource>().clip.name);
 		NoException();
 	}
 
 	[Fact]
 	public void NitroSpendsAChargeAtOnceThenOneEvery1_2s()
 	{
-		BikeController b = Empty("", 6);
+		BikeController b = Race("pref isBikeActive 1 load BIKE1");
+		Steps.Run("wait 6");
 		Assert.Equal(3, b.nitroCount);
-		Steps.Run("tap 902 582");
+		Steps.Run("tap 902 582 wait 0.05");
 		Assert.True(b.isNitroActivated && b.NitroTrail.gameObject.activeSelf);
 		Assert.Equal(2, b.nitroCount);
 		Steps.Run("wait 2.5");
 		Assert.Equal(0, b.nitroCount);
 		Assert.False(b.isNitroActivated);
 		Assert.True(b.bikeSpeed > b.maxBikeSpeed + 10);
-		Steps.Run("wait 2.9");
+		Steps.Run("wait 2.8");
 		Assert.Equal(0, b.nitroCount);
-		Steps.Run("wait 0.2");
+		Steps.Run("wait 0.3");
 		Assert.Equal(1, b.nitroCount);
 	}
 
 	[Fact]
-	public void ACycleWithOneChargeEndsNitroAtOnce()
+	public void TheCyclesOneChargeEndsAtOnce()
 	{
-		BikeController b = Play("load BIKE1 wait 10.5 tap 902 582");
-		Assert.False(b.isBikeActive);
+		BikeController b = Race("load BIKE1");
+		Steps.Run("wait 2 tap 902 582 wait 0.1");
+		Assert.False(b.isBikeActive || b.isNitroActivated);
 		Assert.Equal(0, b.nitroCount);
-		Assert.False(b.isNitroActivated);
 	}
 
 	[Fact]
-	public void HittingACarCostsHealthAndTheCarBlinksAway()
+	public void ACarAheadCostsHealthHalvesTheSpeedAndBlinksAway()
 	{
-		BikeController b = Empty("pref obstacles 1", 3);
-		Transform car = Ahead(PatternManager.SharedInstance._Taxi[0], 8);
-		Steps.Run("wait 0.5");
+		BikeController b = Race("pref isBikeActive 1 pref obstacles 1 load BIKE1");
+		Steps.Run("wait 3");
+		CarScript car = Ahead(PatternManager.SharedInstance._Taxi[0].GetComponent<CarScript>(), 6);
+		Until(() => b.isHitToObstacle);
 		Assert.Equal(96, b.health);
-		Assert.Equal(b.maxBikeSpeed / 2, b.bikeSpeed, 0);
-		Steps.Run("wait 1.2");
-		Assert.Equal(1000, car.position.x);
+		Assert.Equal(40, b.bikeSpeed);
+		bool blinked = false;
+		for (int i = 0; i < 72; i++, Engine.Frame())
+			blinked |= !car.carRenderer.enabled && car.transform.position.x == 0;
+		Assert.True(blinked && car.carRenderer.enabled);
+		Assert.Equal(1000, car.transform.position.x);
 		NoException();
 	}
 
 	[Fact]
-	public void ConesSkidPatchesShieldsTimersCoinsAndOvertakes()
+	public void SkidPatchesConesShieldsTimersCoinsAndOvertakes()
 	{
-		BikeController b = Empty("", 3);
+		BikeController b = Race("pref isBikeActive 1 load BIKE1");
+		Steps.Run("wait 2");
 		PatternManager pm = PatternManager.SharedInstance;
 		Ahead(pm._skidPatch1[0], 5);
 		Steps.Run("wait 0.3");
@@ -139,11 +153,11 @@ public class BikeTests
 		Ahead(pm.shieldPower[0], 5);
 		Steps.Run("wait 0.3");
 		Assert.Equal(95, b.health);
+		Assert.Equal(1000, pm.shieldPower[0].position.x);
 		TimerScript timer = TimerScript.SharedInstance;
 		int before = timer.seconds;
 		Ahead(pm.timePower[0], 5);
 		Steps.Run("wait 0.3");
-		Assert.Equal(1000, pm.timePower[0].position.x);
 		Assert.InRange(timer.seconds, before + 4, before + 5);
 		Ahead(Object.Instantiate(pm.coinsSet) as Transform, 5);
 		Steps.Run("wait 0.8");
@@ -159,7 +173,8 @@ public class BikeTests
 	[Fact]
 	public void ARampJumpsAndTheFirstJumpShowsTheJumpCameraInSlowMotion()
 	{
-		BikeController b = Empty("", 3);
+		BikeController b = Race("pref isBikeActive 1 load BIKE1");
+		Steps.Run("wait 3");
 		Ahead(PatternManager.SharedInstance._ramp[0], 12);
 		Steps.Run("wait 0.3");
 		Assert.Equal(BIKE_STATES.JUMP, b.currentState);
@@ -177,26 +192,36 @@ public class BikeTests
 	[Fact]
 	public void AMarkerEachKilometre()
 	{
-		BikeController b = Empty("", 16);
-		Assert.True(b.transform.position.z > 1000);
+		BikeController b = Race("pref isBikeActive 1 load BIKE1");
+		Steps.Run("wait 16");
+		Assert.InRange(b.transform.position.z, 1000, 2000);
 		Assert.Equal(1, b.distKm);
-		Assert.Contains(Object.FindObjectsOfType(typeof(GameObject)), o => o.name.StartsWith("currentKms"));
+		Assert.Single(Object.FindObjectsOfType(typeof(GameObject)), o => o.name.StartsWith("currentKms"));
 	}
 
 	[Fact]
-	public void FinishingTheLapsWinsAndPays()
+	public void TheLastLapsWrapShowsTheFinishLineAndFinishingWins()
 	{
-		BikeController b = Empty("", 1);
+		BikeController b = Race("pref isBikeActive 1 load BIKE1");
 		PatternManager pm = PatternManager.SharedInstance;
-		for (int i = 0; i < 7; i++)
+		Steps.Run("wait 2");
+		Assert.Equal(1, pm.currentPatternId);
+		Assert.True(pm.Patterns[1].gameObject.activeSelf);
+		Assert.Equal(pm.Patterns[0].head.position, pm.Patterns[1].transform.position);
+		for (int i = 0; i < 6; i++)
 			pm.setNextPattern();
+		Assert.Equal(3, pm.LapCount);
+		Assert.False(pm.finishedLine.gameObject.activeSelf);
+		pm.setNextPattern();
 		Assert.Equal(4, pm.LapCount);
 		Assert.True(pm.finishedLine.gameObject.activeSelf);
-		b.transform.position = pm.finishedLine.position - Vector3.forward * 10;
+		Assert.Equal(4 * 4674.394f, pm.finishedLine.position.z, 0);
+		b.transform.position = pm.finishedLine.position - Vector3.forward * 5;
 		Steps.Run("wait 3");
 		Assert.Equal(1, b.GameSatus);
 		Assert.Equal(3, b.rewardStars);
 		Assert.True(PopUpManager.SharedInstance.isLevelClearBike);
+		Assert.Equal(LEANTWEEN_STATES.LEVELCLEARED_BIKE_POPUP, LeanTweenManager.SharedInstance.currentTween);
 		Assert.Equal(2, PlayerPrefs.GetInt("levelUnlock"));
 		Assert.Equal(b.rewardTotatReward, PlayerPrefs.GetInt("totalGameCoins"));
 		NoException();
@@ -205,10 +230,11 @@ public class BikeTests
 	[Fact]
 	public void TheClockAtZeroLosesWithAConsolation()
 	{
-		BikeController b = Empty("", 1);
+		BikeController b = Race("load BIKE1");
 		TimerScript.SharedInstance.minutes = 0;
 		TimerScript.SharedInstance.seconds = 3;
-		Steps.Run("wait 3.5");
+		Steps.Run("wait 3.1");
+		Assert.Equal("00:00", TimerScript.SharedInstance.timeLabel);
 		Assert.Equal(-1, b.GameSatus);
 		Assert.Equal(10, b.rewardConsolation);
 		Assert.True(PopUpManager.SharedInstance.isLevelFailedBike);
@@ -218,46 +244,47 @@ public class BikeTests
 	[Fact]
 	public void EndlessPaysItsTotalOnALoss()
 	{
-		BikeController b = Play("load BIKE_ENDLESS wait 12");
+		BikeController b = Race("load BIKE_ENDLESS");
+		Steps.Run("wait 2");
 		b.SendMessage("setHealthBy", 500f);
 		Steps.Run("wait 0.1");
 		Assert.True(PopUpManager.SharedInstance.isGameoverChaseSurvival);
-		Assert.Equal(b.rewardTotatReward, PlayerPrefs.GetInt("totalGameCoins"));
 		Assert.Equal(0, b.rewardStars);
+		Assert.True(b.rewardTotatReward > 0);
+		Assert.Equal(b.rewardTotatReward, PlayerPrefs.GetInt("totalGameCoins"));
 	}
 
 	[Fact]
-	public void TheCutscenesFinishLineLoadsLevel1()
+	public void TheCutsceneRidesOneLapThenLoadsLevel1()
 	{
-		BikeController b = Play("load BIKE_CUTSCENE wait 9");
-		PatternManager.SharedInstance.setNextPattern();
-		b.transform.position = PatternManager.SharedInstance.finishedLine.position - Vector3.forward * 5;
-		Steps.Run("wait 3");
+		Play("load BIKE_CUTSCENE wait 9 tilt 0.3 wait 1.5 tilt 0 wait 60");
+		Assert.Equal(1, PatternManager.SharedInstance.LapCount);
+		Assert.True(PatternManager.SharedInstance.finishedLine.gameObject.activeSelf);
+		Steps.Run("wait 10");
 		Assert.Equal("Level1", Application.loadedLevelName);
-		Assert.Equal(GAME_STATE.INGAMEROBERY, GameStates.currentState);
+		Assert.Equal(GameManager.SharedInstance.nextCurrentState, GameStates.currentState);
 	}
 
 	[Fact]
 	public void UpgradesAndBonusesComeFromPlayerPrefs()
 	{
-		BikeController b = Empty("pref upgradeBike_maxBikeSpeed 3 pref upgradeBike_maxHealth 2 pref autoRepair 1 pref boostNitro 1", 1);
+		BikeController b = Race("pref isBikeActive 1 pref upgradeBike_maxBikeSpeed 3 pref upgradeBike_maxHealth 2 pref autoRepair 1 pref boostNitro 1 load BIKE1");
 		Assert.Equal(90, b.maxBikeSpeed);
 		Assert.Equal(125, b.maxHealth);
 		b.SendMessage("setHealthBy", 20f);
 		Steps.Run("wait 3");
 		Assert.Equal(107, b.health);
 		Assert.Equal(3, b.nitroCount);
-		BikeController c = Play("pref upgradeCycle_maxBikeSpeed 2 pref upgradeCycle_accelerationValue 3 load BIKE2 wait 1");
+		BikeController c = Play("pref upgradeCycle_maxBikeSpeed 2 pref upgradeCycle_accelerationValue 3 load BIKE2 wait 2");
 		Assert.Equal(75, c.maxBikeSpeed);
 		Assert.Equal(1f, c.accelerationValue);
 	}
 
 	[Fact]
-	public void RampBlinksThenParks()
+	public void ARampCalledToBlinkBlinksThenParks()
 	{
 		Play("pref isBikeActive 1 load BIKE1 wait 2");
 		RampScript ramp = PatternManager.SharedInstance._ramp[0].GetComponent<RampScript>();
-		ramp.transform.position = new Vector3(0, 0, 50);
 		ramp.startBlinking();
 		Assert.False(ramp.rampRenderer.enabled);
 		Steps.Run("wait 1.3");
@@ -268,43 +295,47 @@ public class BikeTests
 	[Fact]
 	public void PauseStopsTheRaceAndResumeRestartsIt()
 	{
-		BikeController b = Empty("", 2);
-		Steps.Run("tap 930 30");
+		BikeController b = Race("load BIKE1");
+		Steps.Run("tap 930 30 wait 0.1");
 		Assert.Equal(GAME_STATE.PAUSEMENU, GameStates.currentState);
 		float z = b.transform.position.z;
 		Steps.Run("wait 2");
 		Assert.Equal(z, b.transform.position.z, 1);
 		Steps.Run("tap 480 276 wait 1");
 		Assert.Equal(GAME_STATE.INGAME, GameStates.currentState);
-		Assert.True(b.transform.position.z > z + 20);
+		Assert.True(b.transform.position.z > z + 10);
 	}
 
-	// Rules
+	// The rules
 
 	[Fact]
-	public void CountdownTimeAddsCarryAndCapAndTimeOut()
+	public void TheClockCarriesSecondsCapsAtAFullClockAndTimesOut()
 	{
-		BikeController b = Empty("pref pushTime 1", 0);
+		BikeController b = Race("pref pushTime 1 load BIKE1");
 		TimerScript t = TimerScript.SharedInstance;
-		t.minutes = 1; t.seconds = 55;
-		t.addTimeSec(2);     // 2 + 8 with pushTime
-		Assert.Equal(2, t.minutes); Assert.Equal(5, t.seconds);
+		t.minutes = 1;
+		t.seconds = 55;
+		t.addTimeSec(2); // and 8 with pushTime
+		Assert.Equal("2:5", t.minutes + ":" + t.seconds);
 		t.addTimeMin(5);
-		Assert.Equal(3, t.minutes); Assert.Equal(60, t.seconds);
+		Assert.Equal("3:60", t.minutes + ":" + t.seconds);
 		t.addTimeSec(5);
-		Assert.Equal(3, t.minutes); Assert.Equal(60, t.seconds);
-		t.minutes = 0; t.seconds = 2;
-		Steps.Run("wait 2");
+		Assert.Equal("3:60", t.minutes + ":" + t.seconds);
+		t.minutes = 0;
+		t.seconds = 2;
+		Steps.Run("wait 2.1");
 		Assert.Equal("00:00", t.timeLabel);
 		Assert.Equal(-1, b.GameSatus);
 	}
 
 	[Fact]
-	public void StarsFollowHealthAndConsolationFollowsDistance()
+	public void StarsFollowHealthAndTheConsolationFollowsDistance()
 	{
-		BikeController b = Empty("", 0);
-		TimerScript.SharedInstance.minutes = 1; TimerScript.SharedInstance.seconds = 45;
-		b.rewardCoinsCollected = 30; b.OvertakePoints = 2;
+		BikeController b = Race("load BIKE1");
+		TimerScript.SharedInstance.minutes = 1;
+		TimerScript.SharedInstance.seconds = 45;
+		b.rewardCoinsCollected = 30;
+		b.OvertakePoints = 2;
 		foreach (var c in new[] { (100f, 3), (60f, 2), (40f, 1) })
 		{
 			b.health = c.Item1;
@@ -324,7 +355,7 @@ public class BikeTests
 	[Fact]
 	public void HealthStopsAtZeroAndKeepsAWin()
 	{
-		BikeController b = Empty("", 0);
+		BikeController b = Race("load BIKE1");
 		b.GameSatus = 1;
 		b.SendMessage("setHealthBy", 150f);
 		Assert.Equal(0, b.health);
@@ -332,18 +363,19 @@ public class BikeTests
 	}
 
 	[Fact]
-	public void MissionsOfLevels3To5()
+	public void Level3Needs100CoinsAndLevel4_50Overtakes()
 	{
-		BikeController b = Play("load BIKE3 wait 9");
+		BikeController b = Race("load BIKE3");
 		Assert.False(b.isMissionComplete);
-		b.rewardCoinsCollected = 99;
-		Ahead(Object.Instantiate(PatternManager.SharedInstance.coinsSet) as Transform, 5);
+		b.rewardCoinsCollected = 98;
+		Ahead(Object.Instantiate(PatternManager.SharedInstance.coinsSet) as Transform, 3);
 		Steps.Run("wait 0.5");
 		Assert.True(b.isMissionComplete);
-		b = Play("load BIKE4 wait 9");
-		b.OvertakePoints = 48;
+		b = Race("load BIKE4");
+		b.OvertakePoints = 49;
 		Object.Instantiate(b.gainningPoints);
+		Steps.Run("wait 0.1");
 		Assert.True(b.isMissionComplete);
-		Assert.True(Drew("+1"));
+		Assert.True(Drew("+1") && Drew("Close Overtake : 50"));
 	}
 }

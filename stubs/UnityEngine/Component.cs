@@ -14,6 +14,7 @@ namespace UnityEngine
 		public bool CompareTag(string tag) { return go.tag == tag; }
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
+		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
 
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
