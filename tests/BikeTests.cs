@@ -97,12 +97,13 @@ public class BikeTests
 		Steps.Run("wait 6");
 		Assert.Equal(3, b.nitroCount);
 		Steps.Run("tap 902 582 wait 0.05");
-		Assert.True(b.isNitroActivated && b.NitroTrail.gameObject.activeSelf);
+		Assert.True(b.isNitroActivated);
 		Assert.Equal(2, b.nitroCount);
-		Steps.Run("wait 2.5");
+		Steps.Run("wait 1");
+		Assert.True(b.bikeSpeed > b.maxBikeSpeed + 10 && b.NitroTrail.gameObject.activeSelf);
+		Steps.Run("wait 1.5");
 		Assert.Equal(0, b.nitroCount);
 		Assert.False(b.isNitroActivated);
-		Assert.True(b.bikeSpeed > b.maxBikeSpeed + 10);
 		Steps.Run("wait 2.8");
 		Assert.Equal(0, b.nitroCount);
 		Steps.Run("wait 0.3");
