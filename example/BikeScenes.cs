@@ -3,14 +3,14 @@ using UnityEngine;
 /// <summary>
 /// BIKE1..BIKE5, BIKE_ENDLESS and BIKE_CUTSCENE: the rider, the camera with its intro, the clock and
 /// PatternManager with the track pieces and the pooled traffic, obstacles and pickups it places in
-/// three lanes. PatternManager reads the level from the scene name; the rider is the motorbike when
-/// PlayerPrefs isBikeActive is 1, else the cycle.
+/// three lanes. The scenes are alike: PatternManager takes the level (laps, clock, mode) from the
+/// scene name; the rider is the motorbike when PlayerPrefs isBikeActive is 1, else the cycle.
 /// </summary>
 public static partial class Scenes
 {
 	static void Bike(string name)
 	{
-		BikeScene.Build(name);
+		BikeScene.Build();
 	}
 }
 
@@ -20,7 +20,7 @@ static class BikeScene
 	const float LapLength = 4674.394f; // BikeController's oneLapDistance: the two pieces make a lap
 	const int CarLayer = 8; // the rider's sphere-cast layer: only the traffic bodies are on it
 
-	public static void Build(string name)
+	public static void Build()
 	{
 		bool isBike = PlayerPrefs.GetInt("isBikeActive") == 1;
 

@@ -30,6 +30,7 @@ public static partial class Scenes
 	{
 		GameObject manager = new GameObject("GameManager");
 		GameManager game = manager.AddComponent<GameManager>();
+		game.nextCurrentState = GAME_STATE.INGAMEROBERY; // the state the bike cutscene's finish opens Level1 in
 		manager.AddComponent<MySound>();
 		manager.AddComponent<PopUpManager>();
 		manager.AddComponent<LeanTweenManager>();

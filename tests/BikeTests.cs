@@ -57,6 +57,7 @@ public class BikeTests
 		}
 		Input.SetMouseButton(false);
 		Assert.Equal("321GO", seen);
+		Assert.False(Camera.main.animation.isPlaying);
 		Steps.Run("wait 0.1");
 		Assert.True(Drew("03:59"));
 		Steps.Run("wait 1.8");
@@ -263,7 +264,7 @@ public class BikeTests
 		Assert.True(PatternManager.SharedInstance.finishedLine.gameObject.activeSelf);
 		Steps.Run("wait 10");
 		Assert.Equal("Level1", Application.loadedLevelName);
-		Assert.Equal(GameManager.SharedInstance.nextCurrentState, GameStates.currentState);
+		Assert.Equal(GAME_STATE.INGAMEROBERY, GameStates.currentState);
 	}
 
 	[Fact]
@@ -273,8 +274,8 @@ public class BikeTests
 		Assert.Equal(90, b.maxBikeSpeed);
 		Assert.Equal(125, b.maxHealth);
 		b.SendMessage("setHealthBy", 20f);
-		Steps.Run("wait 3");
-		Assert.Equal(107, b.health);
+		Steps.Run("wait 4.5"); // refills every 0.5 s from 2 s, held at the 3 charges of nitro level 3
+		Assert.Equal(108, b.health);
 		Assert.Equal(3, b.nitroCount);
 		BikeController c = Play("pref upgradeCycle_maxBikeSpeed 2 pref upgradeCycle_accelerationValue 3 load BIKE2 wait 2");
 		Assert.Equal(75, c.maxBikeSpeed);
