@@ -365,7 +365,7 @@ public class BikeTests
 	}
 
 	[Fact]
-	public void Level3Needs100CoinsAndLevel4_50Overtakes()
+	public void Level3Needs100CoinsLevel4_50OvertakesLevel5ItsTopSpeedCounter()
 	{
 		BikeController b = Race("load BIKE3");
 		Assert.False(b.isMissionComplete);
@@ -379,5 +379,12 @@ public class BikeTests
 		Steps.Run("wait 0.1");
 		Assert.True(b.isMissionComplete);
 		Assert.True(Drew("+1") && Drew("Close Overtake : 50"));
+		// Level 5: the counter grows 0.001 a physics step within 2 of top speed and completes past 10.
+		b = Race("load BIKE5");
+		Assert.False(b.isMissionComplete);
+		typeof(BikeController).GetField("calcMaxSpeedCounter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(b, 9.99f);
+		b.bikeSpeed = b.maxBikeSpeed;
+		Steps.Run("wait 0.5");
+		Assert.True(b.isMissionComplete);
 	}
 }
