@@ -16,7 +16,7 @@ namespace UnityEngine
 		// A new clip stops what played.
 		public AudioClip clip { get { return current; } set { if (value != current) { playing = paused = false; time = 0; } current = value; } }
 		public bool loop;
-		public float volume = 1f, pitch = 1f, time;
+		public float pitch = 1f, time;
 
 		public bool isPlaying { get { return !paused && (playing || shots.Count > 0); } }
 

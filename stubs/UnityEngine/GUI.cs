@@ -86,14 +86,6 @@ namespace UnityEngine
 		public FontStyle fontStyle;
 		public GUIStyleState normal = new GUIStyleState();
 
-		public GUIStyle() { }
-		public GUIStyle(GUIStyle other)
-		{
-			fontSize = other.fontSize;
-			alignment = other.alignment;
-			fontStyle = other.fontStyle;
-			normal.textColor = other.normal.textColor;
-		}
 		public static GUIStyle none { get { return new GUIStyle(); } }
 	}
 
