@@ -1,4 +1,5 @@
 using UnityEngine;
+using static Scenes;
 
 /// <summary>
 /// BIKE1..BIKE5, BIKE_ENDLESS and BIKE_CUTSCENE: the rider, the camera with its intro, the clock and
@@ -124,28 +125,10 @@ static class BikeScene
 		pm.coinsSet = Engine.Prefab(coins.gameObject).transform;
 	}
 
-	static Transform Obj(string name, Transform parent, float x, float y, float z)
-	{
-		Transform t = new GameObject(name).transform;
-		t.parent = parent;
-		t.localPosition = new Vector3(x, y, z);
-		return t;
-	}
-
 	static Transform Off(Transform t)
 	{
 		t.gameObject.SetActive(false);
 		return t;
-	}
-
-	static AnimationClip Clip(Animation a, string name, float length, WrapMode mode)
-	{
-		AnimationClip c = new AnimationClip();
-		c.name = name;
-		c.length = length;
-		c.wrapMode = mode;
-		a.AddClip(c, name);
-		return c;
 	}
 
 	/// <summary>A trigger box 4 high, tagged as the rider's OnTriggerEnter reads it.</summary>

@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using UnityEngine;
 using Mixamo;
+using static Scenes;
 
 /// <summary>
 /// FIGHT4, FIGHT5 and FIGHT_ENDLESS: the player at the middle of a walled yard and the enemies
@@ -161,22 +162,6 @@ static class FightScene
 		Transform t = Obj("Wall", null, x, 4, z);
 		t.gameObject.layer = WallLayer;
 		t.gameObject.AddComponent<BoxCollider>().size = new Vector3(width, 10, depth);
-	}
-
-	static Transform Obj(string name, Transform parent, float x, float y, float z)
-	{
-		Transform t = new GameObject(name).transform;
-		t.parent = parent;
-		t.localPosition = new Vector3(x, y, z);
-		return t;
-	}
-
-	static void Clip(Animation anim, string name, float length)
-	{
-		AnimationClip clip = new AnimationClip();
-		clip.name = name;
-		clip.length = length;
-		anim.AddClip(clip, name);
 	}
 
 	static float[] Nums(string text)

@@ -70,10 +70,7 @@ public static partial class Scenes
 
 	static GameObject MenuChild(string name, GameObject parent, Vector3 localPosition)
 	{
-		GameObject child = new GameObject(name);
-		child.transform.parent = parent.transform;
-		child.transform.localPosition = localPosition;
-		return child;
+		return Obj(name, parent.transform, localPosition.x, localPosition.y, localPosition.z).gameObject;
 	}
 
 	// A tagged collider of 100x78 pixels in view, with a clip of the tag's name for GetCurrentUIButton to play.
@@ -82,8 +79,6 @@ public static partial class Scenes
 		GameObject button = MenuChild(tag, board, localPosition);
 		button.tag = tag;
 		button.AddComponent<BoxCollider>().size = new Vector3(1.8f, 1.4f, 0.2f);
-		AnimationClip clip = new AnimationClip();
-		clip.name = tag;
-		button.AddComponent<Animation>().AddClip(clip, tag);
+		Clip(button.AddComponent<Animation>(), tag, 1);
 	}
 }

@@ -35,11 +35,7 @@ public static partial class Scenes
 		foreach (SALMAN_STATES state in System.Enum.GetValues(typeof(SALMAN_STATES)))
 		{
 			bool loop = state == SALMAN_STATES.STANDINGIDLE || state == SALMAN_STATES.SNEAKWALK || state == SALMAN_STATES.NORMALWALK;
-			var clip = new AnimationClip();
-			clip.name = state.ToString();
-			clip.length = loop ? 1 : 0.5f;
-			clip.wrapMode = loop ? WrapMode.Loop : WrapMode.Once;
-			anim.AddClip(clip, clip.name);
+			Clip(anim, state.ToString(), loop ? 1 : 0.5f, loop ? WrapMode.Loop : WrapMode.Once);
 		}
 		salman.AddComponent<Salman>().TablesMoneyEarnedOrNot = new bool[tables];
 

@@ -19,4 +19,24 @@ public static partial class Scenes
 		foreach (string name in new[] { "BIKE1", "BIKE2", "BIKE3", "BIKE4", "BIKE5", "BIKE_ENDLESS", "BIKE_CUTSCENE" })
 			Engine.Scenes[name] = () => Bike(name);
 	}
+
+	/// <summary>A new object under parent (none for the scene's root) at that local position.</summary>
+	internal static Transform Obj(string name, Transform parent, float x, float y, float z)
+	{
+		Transform t = new GameObject(name).transform;
+		t.parent = parent;
+		t.localPosition = new Vector3(x, y, z);
+		return t;
+	}
+
+	/// <summary>A clip of that name, length and wrap mode, added to the Animation.</summary>
+	internal static AnimationClip Clip(Animation anim, string name, float length, WrapMode mode = WrapMode.Default)
+	{
+		AnimationClip clip = new AnimationClip();
+		clip.name = name;
+		clip.length = length;
+		clip.wrapMode = mode;
+		anim.AddClip(clip, name);
+		return clip;
+	}
 }

@@ -1,7 +1,7 @@
-using Func = System.Func<bool>;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Checks;
 
 /// <summary>The bike levels: each job of issue 4 through the example's steps, then the rules.</summary>
 public class BikeTests
@@ -32,14 +32,6 @@ public class BikeTests
 		return o;
 	}
 
-	static void Until(Func done)
-	{
-		for (int i = 0; i < 600 && !done(); i++)
-			Engine.Frame();
-	}
-
-	static bool Drew(string text) { return Engine.Drawn.Any(d => d.Text == text); }
-	static void NoException() { Assert.DoesNotContain(Engine.Log, l => l.StartsWith("Exception")); }
 
 	[Fact]
 	public void TheIntroEndsThenTheCountdownStartsClockAndNitro()
@@ -126,7 +118,7 @@ public class BikeTests
 		BikeController b = Race("pref isBikeActive 1 pref obstacles 1 load BIKE1");
 		Steps.Run("wait 3");
 		CarScript car = Ahead(PatternManager.SharedInstance._Taxi[0].GetComponent<CarScript>(), 6);
-		Until(() => b.isHitToObstacle);
+		Until(() => b.isHitToObstacle, 10);
 		Assert.Equal(96, b.health);
 		Assert.Equal(40, b.bikeSpeed);
 		bool blinked = false;

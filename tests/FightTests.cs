@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Checks;
 using S = UnityEngine.ENEMY_FIGHT_STATES;
 using Random = UnityEngine.Random;
 
@@ -20,14 +21,6 @@ public class FightTests
 		Steps.Run("wait 10 tap " + x + " 80 wait 2");
 	}
 
-	// Steps frames until the condition holds or the seconds run out.
-	static bool Until(Func<bool> done, float seconds)
-	{
-		for (int i = 0; i < seconds * 60 && !done(); i++)
-			Engine.Frame();
-		return done();
-	}
-
 	static int Copies(string name)
 	{
 		return UnityEngine.Object.FindObjectsOfType(typeof(GameObject)).Count(o => o.name == name + "(Clone)");
@@ -44,7 +37,6 @@ public class FightTests
 		}
 	}
 
-	static void NoException() { Assert.DoesNotContain(Engine.Log, l => l.StartsWith("Exception")); }
 
 	[Fact]
 	public void NearestThreeCloseInAndHitThePlayer()

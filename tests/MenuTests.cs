@@ -1,13 +1,12 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Checks;
 
 /// <summary>The start, the 3D menu, the loading screen, the back key and the pause menu, played through the example.</summary>
 public class MenuTests
 {
-	static bool Drew(string name) { return Engine.Drawn.Any(d => d.Text == name); }
 	static bool Playing(string tag) { return GameObject.FindGameObjectWithTag(tag).GetComponent<Animation>().IsPlaying(tag); }
-	static bool NoException() { return !Engine.Log.Any(l => l.StartsWith("Exception")); }
 	static AudioSource BG() { return PlayBGSound.SharedInstance.myBGSound.GetComponent<AudioSource>(); }
 
 	static void AtMenu()
@@ -35,7 +34,7 @@ public class MenuTests
 		Assert.Equal(3, PlayerPrefs.GetInt("upgradeBike_nitroSpeed"));
 		Assert.All(bonus, key => Assert.Equal(0, PlayerPrefs.GetInt(key)));
 		Assert.True(BG().isPlaying);
-		Assert.True(NoException());
+		NoException();
 	}
 
 	[Theory]
@@ -157,7 +156,7 @@ public class MenuTests
 		Assert.Equal(GAME_STATE.EXIT, GameStates.currentState);
 		Assert.Contains("OpenURL http://termsofuse.example/english/", Engine.Log);
 		Assert.Contains("PostURL TrackSession", Engine.Log);
-		Assert.True(NoException());
+		NoException();
 	}
 
 	[Fact]

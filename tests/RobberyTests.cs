@@ -2,6 +2,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
+using static Checks;
 
 /// <summary>The robbery levels played through the example with the HUD's screen buttons.</summary>
 public class RobberyTests
@@ -10,8 +11,6 @@ public class RobberyTests
 	static Salman S { get { return Salman.SharedInstance; } }
 	static InGameController C { get { return InGameController.SharedInstance; } }
 	static float X { get { return S.transform.position.x; } }
-	static bool Drew(string name) { return Engine.Drawn.Any(d => d.Text == name); }
-	static bool NoException() { return !Engine.Log.Any(l => l.StartsWith("Exception")); }
 
 	// Into LevelN with the menu's level button; unless the tutorial is to show, it counts as seen
 	// and the game popup is closed with Alright.
@@ -46,7 +45,7 @@ public class RobberyTests
 		Assert.False(PopUpManager.SharedInstance.isGamePopUp);
 		Assert.True(Drew("BTN_ARROW_LEFT_NORMAL") && Drew("BTN_ARROW_RIGHT_NORMAL") && Drew("BTN_ACTION_BUTTON_NORMAL"));
 		Assert.Equal(GAME_STATE.INGAMEROBERY, GameStates.currentState);
-		Assert.True(NoException());
+		NoException();
 	}
 
 	[Fact]
@@ -78,7 +77,7 @@ public class RobberyTests
 		Assert.Equal(stop, X);
 		Steps.Run("hold " + Left + "0.5");
 		Assert.False(C.isDoorKeyLock2);
-		Assert.True(NoException());
+		NoException();
 	}
 
 	[Fact]
@@ -97,7 +96,7 @@ public class RobberyTests
 		Assert.Contains(Engine.Drawn, d => d.Text == "TEXT_CASHCOLLECTBAR");
 		Steps.Run("hold " + Action + "2.5");
 		Assert.Equal(500, C.moneyEarned);
-		Assert.True(NoException());
+		NoException();
 	}
 
 	[Fact]
@@ -118,7 +117,7 @@ public class RobberyTests
 		Steps.Run("hold " + Action + "2.2");
 		Assert.False(S.TablesMoneyEarnedOrNot[16]);
 		Assert.Equal(500, C.moneyEarned);
-		Assert.True(NoException());
+		NoException();
 	}
 
 	[Fact]
@@ -141,7 +140,7 @@ public class RobberyTests
 		Assert.Equal(LEANTWEEN_STATES.LEVELCLEARED_POPUP, LeanTweenManager.SharedInstance.currentTween);
 		Assert.Equal(2, GameManager.SharedInstance.noOfStars);
 		Assert.False(Drew("TEX_KEY"));
-		Assert.True(NoException());
+		NoException();
 	}
 
 	[Fact]
@@ -161,7 +160,7 @@ public class RobberyTests
 		Steps.Run("hold " + Left + "1 hold " + Right + "1 tap " + Action + "wait 0.1");
 		Assert.True(Drew("TEX_LETTERPAD"));
 		Assert.Equal(password, PasswordController.passwordGenrator);
-		Assert.True(NoException());
+		NoException();
 	}
 
 	[Fact]
@@ -180,7 +179,7 @@ public class RobberyTests
 		Steps.Run("wait 6");
 		Assert.False(C.isObjectiveCameraPanning);
 		Assert.Equal(X, cam.position.x, 3);
-		Assert.True(NoException());
+		NoException();
 	}
 
 	[Fact]
@@ -196,7 +195,7 @@ public class RobberyTests
 		Assert.False(C.pressBtnOnce || C.actionforUpordownPressed);
 		Steps.Run("tap " + Action + "wait 1.3");
 		Assert.Equal(1, S.transform.position.y, 3);
-		Assert.True(NoException());
+		NoException();
 	}
 
 	[Fact]
@@ -234,7 +233,7 @@ public class RobberyTests
 		Assert.Equal("00:00", C.timeText);
 		Assert.True(PopUpManager.SharedInstance.isLevelFailed);
 		Assert.Equal(LEANTWEEN_STATES.LEVELFAILD_POPUP, LeanTweenManager.SharedInstance.currentTween);
-		Assert.True(NoException());
+		NoException();
 	}
 
 	[Fact]
@@ -253,7 +252,7 @@ public class RobberyTests
 		Steps.Run("tap 816 30 tap 480 351 wait 2.5");
 		Assert.Equal(GAME_STATE.INGAMEROBERY, GameStates.currentState);
 		Assert.True(PopUpManager.SharedInstance.isGamePopUp);
-		Assert.True(NoException());
+		NoException();
 	}
 
 	[Fact]
