@@ -24,8 +24,7 @@ namespace UnityEngine
 		public void Play() { if (!paused) time = 0; playing = clip != null; paused = false; }
 		public void Stop() { playing = paused = false; time = 0; shots.Clear(); }
 		public void Pause() { if (playing || shots.Count > 0) paused = true; }
-		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { if (clip != null) shots.Add(clip.length); }
+		public void PlayOneShot(AudioClip clip) { if (clip != null) shots.Add(clip.length); }
 
 		// Sound runs in real time: time scale does not slow it, pitch does.
 		internal override void EngineStep()

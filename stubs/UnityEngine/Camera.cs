@@ -16,10 +16,12 @@ namespace UnityEngine
 			}
 		}
 
+		float HalfTan { get { return Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2); } }
+
 		// Screen pixels (y up) to the camera's frame at depth 1.
 		Vector3 Local(Vector3 p)
 		{
-			float t = Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2);
+			float t = HalfTan;
 			return new Vector3((p.x / Screen.width * 2 - 1) * t * aspect, (p.y / Screen.height * 2 - 1) * t, 1);
 		}
 
@@ -29,7 +31,7 @@ namespace UnityEngine
 		public Vector3 WorldToScreenPoint(Vector3 position)
 		{
 			Vector3 v = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-			float t = Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2);
+			float t = HalfTan;
 			return new Vector3((v.x / (v.z * t * aspect) + 1) / 2 * Screen.width, (v.y / (v.z * t) + 1) / 2 * Screen.height, v.z);
 		}
 	}

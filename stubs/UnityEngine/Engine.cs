@@ -31,7 +31,7 @@ namespace UnityEngine
 			objects.Clear(); components.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); pendingAwake.Clear();
 			Drawn.Clear(); Log.Clear();
 			pendingLoad = null; building = false; frame = 0; time = realtime = fixedTime = 0;
-			Time.Reset(); Input.Reset(); PlayerPrefs.prefs.Clear(); Random.seed = 0; GUI.Reset();
+			Time.Reset(); Input.Reset(); PlayerPrefs.prefs.Clear(); Physics.touching.Clear(); Random.seed = 0; GUI.Reset();
 			Application.loadedLevelName = ""; Screen.sleepTimeout = -2;
 		}
 
@@ -136,13 +136,15 @@ namespace UnityEngine
 		internal static void AwakeCopy(GameObject go)
 		{
 			foreach (Component c in go.components.ToArray())
-			{
-				var mb = c as MonoBehaviour;
-				if (mb == null) continue;
-				if (building) pendingAwake.Add(mb);
-				else if (go.activeInHierarchy && !mb.destroyed) mb.Activate();
-			}
+				if (c is MonoBehaviour) Awaken((MonoBehaviour)c);
 			foreach (Transform child in go.transform.children.ToArray()) AwakeCopy(child.gameObject);
+		}
+
+		// Awake/OnEnable of a new behaviour: now if its object is active, or when the scene builder ends.
+		internal static void Awaken(MonoBehaviour mb)
+		{
+			if (building) pendingAwake.Add(mb);
+			else if (mb.gameObject.activeInHierarchy && !mb.destroyed) mb.Activate();
 		}
 
 		static bool Live(MonoBehaviour mb) { return !mb.destroyed && mb.awoken && mb.enabled && mb.gameObject.InScene && mb.gameObject.activeInHierarchy; }

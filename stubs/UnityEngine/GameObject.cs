@@ -74,12 +74,7 @@ namespace UnityEngine
 			c.go = this;
 			components.Add(c);
 			Engine.components.Add(c);
-			var mb = c as MonoBehaviour;
-			if (mb != null && InScene)
-			{
-				if (Engine.building) Engine.pendingAwake.Add(mb);
-				else if (activeInHierarchy) mb.Activate();
-			}
+			if (c is MonoBehaviour && InScene) Engine.Awaken((MonoBehaviour)c);
 			return c;
 		}
 

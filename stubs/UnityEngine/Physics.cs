@@ -82,7 +82,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		static List<Collider[]> touching = new List<Collider[]>();
+		internal static List<Collider[]> touching = new List<Collider[]>();
 
 		static List<Collider> Live()
 		{
