@@ -233,6 +233,13 @@ public class BikeTests
 		Assert.Equal(10, b.rewardConsolation);
 		Assert.True(PopUpManager.SharedInstance.isLevelFailedBike);
 		Assert.Equal(10, PlayerPrefs.GetInt("totalGameCoins"));
+		Assert.True(Drew("TEX_FAILED_BIKE") && Drew("10"));
+		Steps.Run("tap 345 505 wait 11");
+		Assert.Equal("BIKE1", Application.loadedLevelName);
+		Assert.NotSame(b, BikeController.SharedInstance);
+		Assert.True(TimerScript.SharedInstance.isTimeclockStarted);
+		Assert.False(PopUpManager.SharedInstance.isLevelFailedBike);
+		NoException();
 	}
 
 	[Fact]

@@ -140,6 +140,12 @@ public class RobberyTests
 		Assert.Equal(LEANTWEEN_STATES.LEVELCLEARED_POPUP, LeanTweenManager.SharedInstance.currentTween);
 		Assert.Equal(2, GameManager.SharedInstance.noOfStars);
 		Assert.False(Drew("TEX_KEY"));
+		Assert.True(Drew("TEX_CLEAR") && Drew("TEX_STAR_LEFT") && Drew("TEX_STAR_CENTER"));
+		Assert.False(Drew("TEX_STAR_RIGHT"));
+		Steps.Run("tap 615 505 wait 3");
+		Assert.Equal("MAIN_MENU", Application.loadedLevelName);
+		Assert.Equal(GAME_STATE.LEVELSELECTION, GameStates.currentState);
+		Assert.False(PopUpManager.SharedInstance.isLevelClear);
 		NoException();
 	}
 
@@ -233,6 +239,11 @@ public class RobberyTests
 		Assert.Equal("00:00", C.timeText);
 		Assert.True(PopUpManager.SharedInstance.isLevelFailed);
 		Assert.Equal(LEANTWEEN_STATES.LEVELFAILD_POPUP, LeanTweenManager.SharedInstance.currentTween);
+		Assert.True(Drew("TEX_FAILED_ROBBERY") && !Drew("TEX_STAR_LEFT"));
+		// Back on the popup does what its Menu button does.
+		Steps.Run("back wait 3");
+		Assert.Equal("MAIN_MENU", Application.loadedLevelName);
+		Assert.Equal(GAME_STATE.LEVELSELECTION, GameStates.currentState);
 		NoException();
 	}
 
