@@ -507,7 +507,7 @@ public class EnemyController : MonoBehaviour, TransitionHandler
 			// before the next reroll.
 			attackRange = 0;
 			attack();
-		}else if(PlayerController.SharedInstance.isAttacking && this != PlayerController.SharedInstance.EnemySelectedToHit && attackRange <= 20){
+		}else if(PlayerController.SharedInstance.isAttacking && myTransform != PlayerController.SharedInstance.EnemySelectedToHit && attackRange <= 20){
 			// 100 blocks both the attack and the sidestep branch until the next reroll.
 			attackRange = 100;
 			setCurrentStateTo(ENEMY_FIGHT_STATES.MOVE_SIDEWAYS);
