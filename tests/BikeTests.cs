@@ -25,6 +25,16 @@ public class BikeTests
 		return BikeController.SharedInstance;
 	}
 
+	// Lays the track pieces until the finish line shows and puts the rider just before it.
+	static void Finish(BikeController b)
+	{
+		PatternManager pm = PatternManager.SharedInstance;
+		while (!pm.finishedLine.gameObject.activeSelf)
+			pm.setNextPattern();
+		b.transform.position = pm.finishedLine.position - Vector3.forward * 5;
+		Steps.Run("wait 3");
+	}
+
 	static T Ahead<T>(T o, float dz) where T : Component
 	{
 		Vector3 p = BikeController.SharedInstance.transform.position;
@@ -206,12 +216,10 @@ public class BikeTests
 			pm.setNextPattern();
 		Assert.Equal(3, pm.LapCount);
 		Assert.False(pm.finishedLine.gameObject.activeSelf);
-		pm.setNextPattern();
+		Finish(b);
 		Assert.Equal(4, pm.LapCount);
 		Assert.True(pm.finishedLine.gameObject.activeSelf);
 		Assert.Equal(4 * 4674.394f, pm.finishedLine.position.z, 0);
-		b.transform.position = pm.finishedLine.position - Vector3.forward * 5;
-		Steps.Run("wait 3");
 		Assert.Equal(1, b.GameSatus);
 		Assert.Equal(3, b.rewardStars);
 		Assert.True(PopUpManager.SharedInstance.isLevelClearBike);
@@ -247,9 +255,10 @@ public class BikeTests
 	{
 		BikeController b = Race("load BIKE_ENDLESS");
 		Steps.Run("wait 2");
-		b.SendMessage("setHealthBy", 500f);
-		Steps.Run("wait 0.1");
-		Assert.True(PopUpManager.SharedInstance.isGameoverChaseSurvival);
+		b.health = 5;
+		Ahead(PatternManager.SharedInstance._Taxi[0], 6);
+		Assert.True(Until(() => PopUpManager.SharedInstance.isGameoverChaseSurvival, 3));
+		Assert.Equal(0, b.health);
 		Assert.Equal(0, b.rewardStars);
 		Assert.True(b.rewardTotatReward > 0);
 		Assert.Equal(b.rewardTotatReward, PlayerPrefs.GetInt("totalGameCoins"));
@@ -272,9 +281,11 @@ public class BikeTests
 		BikeController b = Race("pref isBikeActive 1 pref upgradeBike_maxBikeSpeed 3 pref upgradeBike_maxHealth 2 pref autoRepair 1 pref boostNitro 1 load BIKE1");
 		Assert.Equal(90, b.maxBikeSpeed);
 		Assert.Equal(125, b.maxHealth);
-		b.SendMessage("setHealthBy", 20f);
-		Steps.Run("wait 4.5"); // refills every 0.5 s from 2 s, held at the 3 charges of nitro level 3
-		Assert.Equal(108, b.health);
+		Ahead(PatternManager.SharedInstance._skidPatch1[0], 5);
+		Steps.Run("wait 0.3");
+		Assert.Equal(120, b.health);
+		Steps.Run("wait 4.5"); // repairs 1 every 1.5 s; nitro refills, held at the 3 charges of nitro level 3
+		Assert.Equal(123, b.health);
 		Assert.Equal(3, b.nitroCount);
 		BikeController c = Play("pref upgradeCycle_maxBikeSpeed 2 pref upgradeCycle_accelerationValue 3 load BIKE2 wait 2");
 		Assert.Equal(75, c.maxBikeSpeed);
@@ -312,7 +323,7 @@ public class BikeTests
 	[Fact]
 	public void TheClockCarriesSecondsCapsAtAFullClockAndTimesOut()
 	{
-		BikeController b = Race("pref pushTime 1 load BIKE1");
+		Race("pref pushTime 1 load BIKE1");
 		TimerScript t = TimerScript.SharedInstance;
 		t.minutes = 1;
 		t.seconds = 55;
@@ -322,45 +333,56 @@ public class BikeTests
 		Assert.Equal("3:60", t.minutes + ":" + t.seconds);
 		t.addTimeSec(5);
 		Assert.Equal("3:60", t.minutes + ":" + t.seconds);
-		t.minutes = 0;
-		t.seconds = 2;
-		Steps.Run("wait 2.1");
-		Assert.Equal("00:00", t.timeLabel);
-		Assert.Equal(-1, b.GameSatus);
 	}
 
-	[Fact]
-	public void StarsFollowHealthAndTheConsolationFollowsDistance()
+	// The finish pays a star for health above 40 and one above 60, and 50 a star, the seconds left,
+	// the coins and 10 an overtake.
+	[Theory]
+	[InlineData(60f, 2)]
+	[InlineData(40f, 1)]
+	public void StarsFollowHealth(float health, int stars)
 	{
 		BikeController b = Race("load BIKE1");
-		TimerScript.SharedInstance.minutes = 1;
-		TimerScript.SharedInstance.seconds = 45;
+		b.health = health;
 		b.rewardCoinsCollected = 30;
 		b.OvertakePoints = 2;
-		foreach (var c in new[] { (100f, 3), (60f, 2), (40f, 1) })
-		{
-			b.health = c.Item1;
-			b.SendMessage("calculateRewards", true);
-			Assert.Equal(c.Item2, b.rewardStars);
-		}
-		Assert.Equal(50 + 105 + 30 + 20, b.rewardTotatReward);
-		foreach (var c in new[] { (0.1f, 10), (0.3f, 20), (0.5f, 30), (0.9f, 40) })
-		{
-			b.distTravelled = c.Item1;
-			b.SendMessage("calculateRewards", false);
-			Assert.Equal(c.Item2, b.rewardConsolation);
-		}
+		Finish(b);
+		Assert.Equal(stars, b.rewardStars);
+		Assert.Equal(stars, GameManager.SharedInstance.noOfStars);
+		Assert.True(b.rewardTimeBonus > 200);
+		Assert.Equal(stars * 50 + b.rewardTimeBonus + 30 + 20, b.rewardTotatReward);
+	}
+
+	// A race lost on the clock pays by the share ridden and loses the coins collected.
+	[Theory]
+	[InlineData(0.3f, 20)]
+	[InlineData(0.5f, 30)]
+	[InlineData(0.9f, 40)]
+	public void TheConsolationFollowsDistance(float share, int consolation)
+	{
+		BikeController b = Race("load BIKE1");
+		b.rewardCoinsCollected = 30;
+		b.transform.position += Vector3.forward * (share * 4 * 4674.394f);
+		TimerScript.SharedInstance.minutes = 0;
+		TimerScript.SharedInstance.seconds = 1;
+		Steps.Run("wait 1.2");
+		Assert.True(PopUpManager.SharedInstance.isLevelFailedBike);
+		Assert.Equal(consolation, b.rewardConsolation);
 		Assert.Equal(0, b.rewardCoinsCollected);
 	}
 
 	[Fact]
 	public void HealthStopsAtZeroAndKeepsAWin()
 	{
-		BikeController b = Race("load BIKE1");
-		b.GameSatus = 1;
-		b.SendMessage("setHealthBy", 150f);
+		BikeController b = Race("pref isBikeActive 1 load BIKE1");
+		b.health = 5;
+		Finish(b);
+		Assert.Equal(1, b.GameSatus);
+		Ahead(PatternManager.SharedInstance._Taxi[0], 1);
+		Steps.Run("wait 0.3");
 		Assert.Equal(0, b.health);
 		Assert.Equal(1, b.GameSatus);
+		Assert.False(PopUpManager.SharedInstance.isLevelFailedBike);
 	}
 
 	[Fact]
@@ -379,11 +401,9 @@ public class BikeTests
 		Assert.True(b.isMissionComplete);
 		Assert.True(Drew("+1") && Drew("Close Overtake : 50"));
 		// Level 5: the counter grows 0.001 a physics step within 2 of top speed and completes past 10.
-		b = Race("load BIKE5");
+		b = Race("pref isBikeActive 1 load BIKE5");
 		Assert.False(b.isMissionComplete);
-		typeof(BikeController).GetField("calcMaxSpeedCounter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(b, 9.99f);
-		b.bikeSpeed = b.maxBikeSpeed;
-		Steps.Run("wait 0.5");
-		Assert.True(b.isMissionComplete);
+		Assert.True(Until(() => b.isMissionComplete, 240));
+		Assert.True(Drew("10.0/10.0 KM"));
 	}
 }

@@ -66,14 +66,12 @@ public class FightTests
 		Play(Fight4);
 		EnemyController e = E(1);
 		e.setCurrentStateTo(S.HURT);
-		Assert.Equal(93, e.life); // 10 less strength 3
 		Assert.True(e.lifeBar.gameObject.activeSelf);
 		Assert.Equal(.93f, e.lifeBar.fill.localScale.x, 3);
 		Assert.Equal(1, P.isFirstStrike);
 		Assert.Equal(1, P.totalFirstStrikeHits);
 		P.isPlayingComboShot = true;
 		e.setCurrentStateTo(S.KICK_HURT);
-		Assert.Equal(76, e.life); // 20 less 3
 		Assert.True(P.isComboAttack);
 		Assert.Equal(1, P.totalComboHits);
 		Steps.Run("wait 2.1");

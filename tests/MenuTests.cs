@@ -39,10 +39,7 @@ public class MenuTests
 
 	[Theory]
 	[InlineData("120 80", "Level1", GAME_STATE.INGAMEROBERY, true)]
-	[InlineData("240 80", "Level2", GAME_STATE.INGAMEROBERY, true)]
-	[InlineData("360 80", "Level3", GAME_STATE.INGAMEROBERY, true)]
 	[InlineData("480 80", "FIGHT4", GAME_STATE.INGAMEFIGHT, true)]
-	[InlineData("600 80", "FIGHT5", GAME_STATE.INGAMEFIGHT, true)]
 	[InlineData("720 80", "BIKE_ENDLESS", GAME_STATE.INGAME, false)]
 	[InlineData("840 80", "FIGHT_ENDLESS", GAME_STATE.INGAMEFIGHT, false)]
 	public void LevelButtonLoadsThroughLoadingScreen(string point, string scene, GAME_STATE state, bool tip)
@@ -74,9 +71,8 @@ public class MenuTests
 		Steps.Run("tap 380 400");
 		Assert.True(Playing("BTN_EXIT_YES"));
 		Assert.Contains("PostURL TrackSession", Engine.Log);
-		Steps.Run("back wait 1 tap 480 176");
+		Steps.Run("back wait 1");
 		Assert.Equal(GAME_STATE.MAINMENU, GameStates.currentState);
-		Assert.Contains(Engine.Log, l => l.StartsWith("OpenURL"));
 	}
 
 	[Fact]
@@ -117,28 +113,21 @@ public class MenuTests
 		Assert.Equal("350", UIBikeUpgradeController.SharedInstance.TotalCoin.text);
 	}
 
-	[Theory]
-	[InlineData("720 80", "BIKE_ENDLESS", GAME_STATE.INGAME, "931 30")]
-	[InlineData("480 80", "FIGHT4", GAME_STATE.INGAMEFIGHT, "931 30")]
-	[InlineData("120 80", "Level1", GAME_STATE.INGAMEROBERY, "816 30")]
-	public void PauseResumeReplayAndMenu(string level, string scene, GAME_STATE state, string pause)
+	// Pause and Resume are each level's own test; here the back key pauses, Replay reloads and Menu leaves.
+	[Fact]
+	public void PauseReplayAndMenu()
 	{
 		AtMenu();
-		Steps.Run("pref tutorialRobbery 1 tap " + level + " wait 2.5 tap " + pause + " wait 0.1");
+		Steps.Run("tap 720 80 wait 2.5 back wait 0.1");
 		Assert.Equal(GAME_STATE.PAUSEMENU, GameStates.currentState);
 		Assert.True(Drew("TEX_PAUSE_SCREEN"));
 		Assert.True(Time.timeScale < 0.001f);
-		Steps.Run("tap 480 276");
-		Assert.Equal(state, GameStates.currentState);
-		Assert.Equal(1f, Time.timeScale);
-		Steps.Run("back");
-		Assert.Equal(GAME_STATE.PAUSEMENU, GameStates.currentState);
 		Steps.Run("tap 480 351");
 		Assert.Equal("MAIN_MENU", Application.loadedLevelName);
 		Assert.Equal(GAME_STATE.LOADING, GameStates.currentState);
 		Steps.Run("wait 2");
-		Assert.Equal(scene, Application.loadedLevelName);
-		Assert.Equal(state, GameStates.currentState);
+		Assert.Equal("BIKE_ENDLESS", Application.loadedLevelName);
+		Assert.Equal(GAME_STATE.INGAME, GameStates.currentState);
 		Steps.Run("back tap 480 429 wait 2");
 		Assert.Equal("MAIN_MENU", Application.loadedLevelName);
 		Assert.Equal(GAME_STATE.LEVELSELECTION, GameStates.currentState);

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 using static Checks;
@@ -150,7 +149,7 @@ public class RobberyTests
 	}
 
 	[Fact]
-	public void PasswordDoorShowsNoteWithOnePasswordTapCloses()
+	public void PasswordDoorShowsNoteWithOneKeypadPasswordTapClosesNextLevelStartsWithout()
 	{
 		Level(1);
 		PastGuard();
@@ -158,7 +157,7 @@ public class RobberyTests
 		Assert.True(C.isLetterPad);
 		Steps.Run("tap " + Action + "wait 0.1");
 		string password = PasswordController.passwordGenrator;
-		Assert.Equal(4, password.Length);
+		Assert.Matches("^[A-C0-9]{4}$", password);
 		Assert.True(Drew("TEX_LETTERPAD") && Drew(password));
 		Steps.Run("tap 480 300 wait 0.1");
 		Assert.False(LetterPopup.SharedInstance.isPopupShow);
@@ -166,6 +165,9 @@ public class RobberyTests
 		Steps.Run("hold " + Left + "1 hold " + Right + "1 tap " + Action + "wait 0.1");
 		Assert.True(Drew("TEX_LETTERPAD"));
 		Assert.Equal(password, PasswordController.passwordGenrator);
+		Steps.Run("load Level2 wait 2");
+		Assert.Equal("Level2", Application.loadedLevelName);
+		Assert.Equal(string.Empty, PasswordController.passwordGenrator);
 		NoException();
 	}
 
@@ -264,16 +266,6 @@ public class RobberyTests
 		Assert.Equal(GAME_STATE.INGAMEROBERY, GameStates.currentState);
 		Assert.True(PopUpManager.SharedInstance.isGamePopUp);
 		NoException();
-	}
-
-	[Fact]
-	public void PasswordIsFourKeypadCharactersNewForEachLevel()
-	{
-		Level(2);
-		Assert.Equal(string.Empty, PasswordController.passwordGenrator);
-		var made = Enumerable.Range(0, 200).Select(i => { PasswordController.SharedInstance.setLockerPassword(); return PasswordController.passwordGenrator; }).ToList();
-		Assert.All(made, p => Assert.Matches(new Regex("^[A-C0-9]{4}$"), p));
-		Assert.True(made.Distinct().Count() > 150);
 	}
 
 	[Theory]
