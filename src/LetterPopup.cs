@@ -24,7 +24,7 @@ public class LetterPopup : MonoBehaviour {
 	public bool isPopupShow;
 	public bool isComputerpopup;
 
-	// Runs after GameManager's OnGUI (created first), which raises isPopupShow.
+	// Runs after GUIManager's OnGUI (on the GameManager, created first), whose robbery HUD raises isPopupShow.
 	void OnGUI()
 	{
 		if (isPopupShow)
