@@ -53,26 +53,13 @@ namespace UnityEngine
 			return m <= maxDelta || m == 0 ? target : current + d / m * maxDelta;
 		}
 
+		// One damped step: deltaTime / smoothTime of the way to the target, never past it; velocity is that step's rate.
 		public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 velocity, float smoothTime)
 		{
-			return SmoothDamp(current, target, ref velocity, smoothTime, Mathf.Infinity, Time.deltaTime);
-		}
-
-		// A critically damped spring; never overshoots the target.
-		public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 velocity, float smoothTime, float maxSpeed, float deltaTime)
-		{
-			smoothTime = Mathf.Max(0.0001f, smoothTime);
-			float omega = 2f / smoothTime, k = omega * deltaTime;
-			float e = 1f / (1f + k + 0.48f * k * k + 0.235f * k * k * k);
-			Vector3 change = current - target, goal = target;
-			float maxChange = maxSpeed * smoothTime;
-			if (change.sqrMagnitude > maxChange * maxChange) change = change.normalized * maxChange;
-			target = current - change;
-			Vector3 temp = (velocity + omega * change) * deltaTime;
-			velocity = (velocity - omega * temp) * e;
-			Vector3 output = target + (change + temp) * e;
-			if (Dot(goal - current, output - goal) > 0) { output = goal; velocity = deltaTime > 0 ? (output - goal) / deltaTime : zero; }
-			return output;
+			if (Time.deltaTime <= 0) return current;
+			Vector3 next = current + (target - current) * Mathf.Min(1f, Time.deltaTime / Mathf.Max(smoothTime, 0.0001f));
+			velocity = (next - current) / Time.deltaTime;
+			return next;
 		}
 	}
 
