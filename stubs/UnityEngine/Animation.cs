@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 
 	public class AnimationClip : Object
 	{
@@ -65,7 +65,6 @@ namespace UnityEngine
 		}
 
 		public void Stop() { foreach (AnimationState s in states) Halt(s); }
-		public void Stop(string name) { AnimationState s = this[name]; if (s != null) Halt(s); }
 		static void Halt(AnimationState s) { s.enabled = false; s.time = 0; s.fade = 0; }
 
 		// There is no skeleton to pose here.

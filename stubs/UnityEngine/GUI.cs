@@ -13,7 +13,7 @@ namespace UnityEngine
 
 	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAnchor { UpperLeft, MiddleCenter }
 
 	public static class GUI
 	{
@@ -25,7 +25,6 @@ namespace UnityEngine
 		internal static Vector2 Pointer { get { return new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y); } }
 
 		public static void DrawTexture(Rect position, Texture image) { Record("texture", image.name, position, color); }
-		public static void Label(Rect position, string text) { Record("label", text, position, color); }
 		public static void Label(Rect position, string text, GUIStyle style)
 		{
 			Color t = style.normal.textColor;
@@ -36,7 +35,6 @@ namespace UnityEngine
 		public static bool Button(Rect position, string text, GUIStyle style) { return Clicked(Record("button", text, position, color)); }
 		public static bool Button(Rect position, Texture image, GUIStyle style) { return Clicked(Record("button", image.name, position, color)); }
 		// True each frame the pointer is held inside.
-		public static bool RepeatButton(Rect position, string text, GUIStyle style) { return Held(Record("button", text, position, color)); }
 		public static bool RepeatButton(Rect position, Texture image, GUIStyle style) { return Held(Record("button", image.name, position, color)); }
 
 		public static void BeginGroup(Rect position)

@@ -13,7 +13,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -53,8 +52,6 @@ namespace UnityEngine
 			f(t.gameObject);
 			foreach (Transform c in t.children.ToArray()) Each(c, f);
 		}
-
-		public bool CompareTag(string tag) { return this.tag == tag; }
 
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
 		public Component GetComponent(Type type)

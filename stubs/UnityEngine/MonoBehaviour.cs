@@ -36,7 +36,6 @@ namespace UnityEngine
 				if (c.owner == (object)this) c.done = true;
 		}
 
-		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
 		{
 			Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, due = Engine.time + time, rate = repeatRate });

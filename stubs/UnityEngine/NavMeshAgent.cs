@@ -4,14 +4,12 @@ namespace UnityEngine
 	public class NavMeshAgent : Behaviour
 	{
 		Vector3 dest;
-		bool hasPath, stopped;
+		bool hasPath;
 		public float speed = 3.5f, stoppingDistance, radius = 0.5f, height = 2f;
 		public bool updateRotation = true;
 
-		public Vector3 destination { get { return hasPath ? dest : transform.position; } set { SetDestination(value); } }
+		public Vector3 destination { get { return hasPath ? dest : transform.position; } }
 		public bool SetDestination(Vector3 target) { dest = target; hasPath = true; return true; }
-		public void Stop() { stopped = true; }
-		public void Resume() { stopped = false; }
 
 		Vector3 Ahead { get { Vector3 d = dest - transform.position; d.y = 0; return d; } }
 		public float remainingDistance { get { return hasPath ? Ahead.magnitude : Mathf.Infinity; } }
@@ -19,7 +17,7 @@ namespace UnityEngine
 		// No obstacles: walks straight to the destination along the ground, keeping its height.
 		internal override void EngineStep()
 		{
-			if (!enabled || !hasPath || stopped) return;
+			if (!enabled || !hasPath) return;
 			Vector3 d = Ahead;
 			float left = d.magnitude;
 			if (left <= stoppingDistance || left == 0) return;

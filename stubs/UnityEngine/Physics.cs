@@ -3,8 +3,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-
 	public struct LayerMask
 	{
 		public int value;
@@ -16,7 +14,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public Vector3 point, normal;
-		public float distance;
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 		public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
 	}
@@ -68,7 +65,7 @@ namespace UnityEngine
 		internal override Vector3 Half { get { return new Vector3(radius, Mathf.Max(height / 2, radius), radius); } }
 		internal override Vector3 Center { get { return center; } }
 		// Nothing blocks here: the move is taken whole.
-		public CollisionFlags Move(Vector3 motion) { transform.position += motion; return CollisionFlags.None; }
+		public void Move(Vector3 motion) { transform.position += motion; }
 	}
 
 	public class Rigidbody : Component
@@ -129,7 +126,7 @@ namespace UnityEngine
 				best = t; found = true;
 				Vector3 n = -dir;
 				if (axis >= 0 && t0 >= 0) n = new Vector3(axis == 0 ? (dir.x > 0 ? -1 : 1) : 0, axis == 1 ? (dir.y > 0 ? -1 : 1) : 0, axis == 2 ? (dir.z > 0 ? -1 : 1) : 0);
-				hit = new RaycastHit { collider = c, distance = t, normal = n, point = o + dir * t - n * r };
+				hit = new RaycastHit { collider = c, normal = n, point = o + dir * t - n * r };
 			}
 			return found;
 		}

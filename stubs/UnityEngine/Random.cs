@@ -7,7 +7,6 @@ namespace UnityEngine
 		static int s;
 
 		public static int seed { get { return s; } set { s = value; rng = new System.Random(value); } }
-		public static float value { get { return (float)rng.NextDouble(); } }
 		// Ints: max exclusive; floats: max inclusive.
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }

@@ -14,7 +14,7 @@ namespace UnityEngine
 		Material mat;
 		public bool enabled = true;
 		// Each renderer holds its own material, made on first use.
-		public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
+		public Material material { get { return mat ?? (mat = new Material()); } }
 		internal override void EngineCloned() { if (mat != null) mat = new Material(mat); }
 	}
 

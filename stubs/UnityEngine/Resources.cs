@@ -5,7 +5,6 @@ namespace UnityEngine
 {
 	public static class Resources
 	{
-		public static Object Load(string path) { return Load(path, typeof(Texture2D)); }
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			if (systemTypeInstance == typeof(AudioClip)) return new AudioClip { name = path };
