@@ -11,7 +11,6 @@ namespace UnityEngine
 		public string tag { get { return go.tag; } }
 		public bool CompareTag(string tag) { return go.tag == tag; }
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
-		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
 
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
