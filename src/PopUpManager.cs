@@ -68,13 +68,14 @@ public class PopUpManager : MonoBehaviour {
 		if(isLevelClearBike || isLevelFailedBike || isGameoverChaseSurvival){
 			gui.Label(330, 340, 300, 50, "" + (isLevelFailedBike ? BikeController.SharedInstance.rewardConsolation : BikeController.SharedInstance.rewardTotatReward), 30, Color.yellow, TextAnchor.MiddleCenter);
 		}
+		// The back key does what Menu does; back on the survival game over is left to GameManager, which pauses then.
 		if(gui.Button(250, 470, 190, 70, IMAGE_TYPE.BTN_REPLAY_LOGO_NORMAL, IMAGE_TYPE.BTN_REPLAY_LOGO_ACTIVE)){
 			game.isPopupshowingTimer = true;
 			// As in the pause menu, LoadInGame reads the level's name before MAIN_MENU loads.
 			Application.LoadLevel("MAIN_MENU");
 			StartCoroutine(game.LoadInGame(Application.loadedLevelName, 0.05f, GameStates.currentState == GAME_STATE.INGAMEROBERY));
 			resetValue();
-		}else if(gui.Button(520, 470, 190, 70, IMAGE_TYPE.BTN_MAINMENU_LOGO_NORMAL, IMAGE_TYPE.BTN_MAINMENU_LOGO_ACTIVE) || gui.isBackKeyPressed){
+		}else if(gui.Button(520, 470, 190, 70, IMAGE_TYPE.BTN_MAINMENU_LOGO_NORMAL, IMAGE_TYPE.BTN_MAINMENU_LOGO_ACTIVE) || (gui.isBackKeyPressed && !isGameoverChaseSurvival)){
 			gui.isBackKeyPressed = false;
 			StartCoroutine(game.LoadInGame("MAIN_MENU", 0.05f, false));
 			MySound.playSound(SOUND_CLIP.BG, PlayBGSound.SharedInstance.myBGSound, true);

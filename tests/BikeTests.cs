@@ -262,6 +262,8 @@ public class BikeTests
 		Assert.Equal(0, b.rewardStars);
 		Assert.True(b.rewardTotatReward > 0);
 		Assert.Equal(b.rewardTotatReward, PlayerPrefs.GetInt("totalGameCoins"));
+		Steps.Run("back wait 0.5");
+		Assert.Equal(GAME_STATE.PAUSEMENU, GameStates.currentState);
 	}
 
 	[Fact]
