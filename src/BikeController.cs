@@ -240,10 +240,9 @@ public class BikeController : MonoBehaviour
 		{
 			// The button image is offset by nitroCount, so each charge level shows its own
 			// texture.
-			if (gui.Button(852, 532, 101, 101, IMAGE_TYPE.BTN_NITRO_NORMAL + nitroCount, IMAGE_TYPE.BTN_NITRO_NORMAL + nitroCount) || (Application.isEditor && Input.GetKeyDown(KeyCode.N)))
+			if ((gui.Button(852, 532, 101, 101, IMAGE_TYPE.BTN_NITRO_NORMAL + nitroCount, IMAGE_TYPE.BTN_NITRO_NORMAL + nitroCount) || (Application.isEditor && Input.GetKeyDown(KeyCode.N))) && nitroCount > 0)
 			{
-				// Refilling stops while nitro is in use. One charge is spent at once, and then one
-				// every 1.2 s.
+				// Refilling stops while nitro is in use. Each charge gives 1.2 s of nitro.
 				CancelInvoke("updateNitro");
 				isNitroActivated = true;
 				if (isBikeActive)
@@ -251,7 +250,7 @@ public class BikeController : MonoBehaviour
 					smokeTRail.gameObject.SetActive(false);
 					NitroTrail.gameObject.SetActive(true);
 				}
-				InvokeRepeating("updateNitroUse", 0, 1.2f);
+				InvokeRepeating("updateNitroUse", 1.2f, 1.2f);
 			}
 		}
 
@@ -281,9 +280,9 @@ public class BikeController : MonoBehaviour
 			{
 				gui.DrawTexture(149.38f, 2.5f, 71, 63, IMAGE_TYPE.CYCLE_ICON);
 			}
-			// The clip group width scales with health, read as a percentage of 150 units. For
-			// example, health 60 gives a bar 90 units wide.
-			gui.BeginGroup(224.5f, 32.26f, 150 * health * 0.01f, 14, string.Empty);
+			// The clip group width scales with health as a share of maxHealth over 150 units. For
+			// example, health 60 of 100 gives a bar 90 units wide.
+			gui.BeginGroup(224.5f, 32.26f, 150 * health / maxHealth, 14, string.Empty);
 			gui.DrawTexture(0, 0, 150, 14, IMAGE_TYPE.HEALTH);
 			gui.EndGroup();
 			gui.DrawTexture(839.5f, 63.5f, 118, 31, IMAGE_TYPE.COINS);
@@ -906,6 +905,7 @@ public class BikeController : MonoBehaviour
 				clipName = "skid";
 				_currentState = skid;
 				speed = 1.3f;
+				isHitToObstacle = true;
 				StartCoroutine(waitHit());
 				// A skid costs 5 health, halves the speed and starts the 1.7 s hit window.
 				setHealthBy(5);

@@ -158,7 +158,6 @@ public class EnemyController : MonoBehaviour, TransitionHandler
 		case ENEMY_FIGHT_STATES.IDLE:
 			_currentState = new CurrentState(idle);
 			isReadyToAttack = true;
-			EnemyManager.SharedInstance.isEnemyAttacking = false;
 			break;
 		case ENEMY_FIGHT_STATES.MOVE:
 			_currentState = new CurrentState(move);
@@ -168,7 +167,6 @@ public class EnemyController : MonoBehaviour, TransitionHandler
 				StartCoroutine(activateThirdEnemy());
 			else
 				moveRange = Random.Range(0,100) ;
-			EnemyManager.SharedInstance.isEnemyAttacking = false;
 			break;
 		case ENEMY_FIGHT_STATES.LEFTPUNCH:
 			_currentState = new CurrentState(leftPunch);
@@ -259,6 +257,7 @@ public class EnemyController : MonoBehaviour, TransitionHandler
 			asm.rmSetup.pelvis = GlobalRoot;
 			asm.ChangeState ("frontkickhurt");
 			asm.graph.ControlParams["frontkickhurt_speed"] = 1.5f;
+			animation_Child ["frontkickhurt"].normalizedTime = 0f;
 			setLife(life - 10);
 			break;
 		case ENEMY_FIGHT_STATES.COMBO_HURT:
@@ -344,6 +343,7 @@ public class EnemyController : MonoBehaviour, TransitionHandler
 			asm.rmSetup.pelvis = GlobalRoot;
 			asm.ChangeState ("back_getup");
 			asm.graph.ControlParams["back_getup_speed"] = 1f;
+			animation_Child ["back_getup"].normalizedTime = 0f;
 			isReadyToAttack = false;
 			nav.radius = 3f;
 			// -1 means no get-up wait has started yet (see getUpDelay).
@@ -354,6 +354,7 @@ public class EnemyController : MonoBehaviour, TransitionHandler
 			asm.rmSetup.pelvis = GlobalRoot;
 			asm.ChangeState ("front_getup");
 			asm.graph.ControlParams["front_getup_speed"] = 1f;
+			animation_Child ["front_getup"].normalizedTime = 0f;
 			myTransform.position = Root.position;
 			isReadyToAttack = false;
 			nav.radius = 3f;
@@ -430,7 +431,10 @@ public class EnemyController : MonoBehaviour, TransitionHandler
 			// The target keeps the enemy's height, so the agent aims along the floor.
 			pos.y = myTransform.position.y;
 			sidepos.transform.position = pos;
-			StartCoroutine (sideMoveDelay());
+			// An earlier sidestep's timer is stopped, so only this one's timer ends it.
+			if(sideMoveTimer != null)
+				StopCoroutine(sideMoveTimer);
+			sideMoveTimer = StartCoroutine (sideMoveDelay());
 			break;
 		}
 	}
@@ -507,7 +511,7 @@ public class EnemyController : MonoBehaviour, TransitionHandler
 			// before the next reroll.
 			attackRange = 0;
 			attack();
-		}else if(PlayerController.SharedInstance.isAttacking && myTransform != PlayerController.SharedInstance.EnemySelectedToHit && attackRange <= 20){
+		}else if(PlayerController.SharedInstance.isAttacking && this != PlayerController.SharedInstance.EnemySelectedToHit && attackRange <= 20){
 			// 100 blocks both the attack and the sidestep branch until the next reroll.
 			attackRange = 100;
 			setCurrentStateTo(ENEMY_FIGHT_STATES.MOVE_SIDEWAYS);
@@ -522,10 +526,10 @@ public class EnemyController : MonoBehaviour, TransitionHandler
 			return;
 		}
 		int rand = Random.Range(0,100);
-		EnemyManager.SharedInstance.isEnemyAttacking = true;
+		// rand is 0–99. 0–35 gives a left punch, 36–70 a right punch, 71–95 a punch-kick; 96–99
+		// attacks not, and leaves the turn free.
+		EnemyManager.SharedInstance.isEnemyAttacking = rand <= 95;
 		nav.enabled = false;
-		// rand is 0–99. 0–35 gives a left punch, 36–70 a right punch, 71–95 a punch-kick.
-		// isEnemyAttacking is set before any branch.
 		if(rand <= 35){
 			setCurrentStateTo(ENEMY_FIGHT_STATES.LEFTPUNCH);
 		}else if(rand <= 70){
@@ -544,7 +548,9 @@ public class EnemyController : MonoBehaviour, TransitionHandler
 	public int attackRange;
 	public int moveRange;
 	private void setMoveRange(){
-		moveRange = Random.Range(0,100) ;
+		// 100 is activateThirdEnemy's 7 s hold; its own reroll ends it.
+		if(moveRange != 100)
+			moveRange = Random.Range(0,100) ;
 	}
 	
 	public float minDistToWalk;
@@ -614,6 +620,7 @@ public class EnemyController : MonoBehaviour, TransitionHandler
 	
 	public bool isMovingRightSide;
 	bool isMoveSideWay;
+	Coroutine sideMoveTimer;
 	
 	/// <summary>
 	/// Caps a sidestep at 3–5 s even if the side point is never reached.
@@ -833,7 +840,7 @@ public class EnemyController : MonoBehaviour, TransitionHandler
 				
 		float normTime = animation_Child ["frontkickhurt"].normalizedTime;
 		
-		// There is no rewind for this clip, so the state leaves at 0.8 of whatever time it holds.
+		// The clip is rewound on entry, so the state leaves at 0.8 of it.
 		if (normTime >= .8f && life > 0f) {
 			EnemyManager.SharedInstance.isEnemyAttacking = false;
 			setCurrentStateTo (ENEMY_FIGHT_STATES.IDLE);

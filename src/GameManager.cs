@@ -342,7 +342,7 @@ public class GameManager : MonoBehaviour {
 			}
 			
 			//to stop the player on release
-			if(!InGameController.SharedInstance.pressBtnOnce && !InGameController.SharedInstance.isLazer && !InGameController.SharedInstance.isDoorKeyLock2 && !Salman.SharedInstance.isEnemyColliding && !InGameController.SharedInstance.backgroundGamePaused && !InGameController.SharedInstance.actionforUpordownPressed && !InGameController.SharedInstance.isObjectiveCameraPanning && Salman.SharedInstance) {
+			if(!InGameController.SharedInstance.pressBtnOnce && !InGameController.SharedInstance.isLazer && !Salman.SharedInstance.isEnemyColliding && !InGameController.SharedInstance.backgroundGamePaused && !InGameController.SharedInstance.actionforUpordownPressed && !InGameController.SharedInstance.isObjectiveCameraPanning && Salman.SharedInstance) {
 				if(!(gui.Contains_POS(133.7f, 535.06f, 89, 89))&& !(gui.Contains_POS(24.79f, 535.06f, 89, 89))&& !(gui.Contains_POS(845.2f, 535.06f, 89, 89))){
 					Salman.SharedInstance.setCurrentStateTo(SALMAN_STATES.STANDINGIDLE);
 				}

@@ -74,7 +74,8 @@ public class TimerScript : MonoBehaviour {
 
 	public void getTimeElapsedValue()
 	{
-		int tempMin = totalGameMin - minutes;
+		// The countdown starts at (totalGameMin-1):60, so that minute is in the seconds.
+		int tempMin = totalGameMin - 1 - minutes;
 		float tempSec =  60 - seconds;
 		elapsedTime = string.Empty + tempMin.ToString("00") + ":" + tempSec.ToString("00");
 	}

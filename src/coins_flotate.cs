@@ -29,7 +29,7 @@ public class coins_flotate :MonoBehaviour {
 	
 	void OnTriggerEnter ( Collider other )
 	{
-		if ( other.CompareTag( "bike") )
+		if ( !isCollected && other.CompareTag( "bike") )
 		{
 			isCollected = true;
 			MySound.playSound(SOUND_CLIP.COIN_COLLECT, transform, false);

@@ -94,17 +94,19 @@ public class BikeTests
 	}
 
 	[Fact]
-	public void NitroSpendsAChargeAtOnceThenOneEvery1_2s()
+	public void NitroSpendsAChargeEvery1_2s()
 	{
 		BikeController b = Race("pref isBikeActive 1 load BIKE1");
 		Steps.Run("wait 6");
 		Assert.Equal(3, b.nitroCount);
 		Steps.Run("tap 902 582 wait 0.05");
 		Assert.True(b.isNitroActivated);
-		Assert.Equal(2, b.nitroCount);
+		Assert.Equal(3, b.nitroCount);
 		Steps.Run("wait 1");
 		Assert.True(b.bikeSpeed > b.maxBikeSpeed + 10 && b.NitroTrail.gameObject.activeSelf);
 		Steps.Run("wait 1.5");
+		Assert.Equal(1, b.nitroCount);
+		Steps.Run("wait 1.1");
 		Assert.Equal(0, b.nitroCount);
 		Assert.False(b.isNitroActivated);
 		Steps.Run("wait 2.8");
@@ -114,11 +116,14 @@ public class BikeTests
 	}
 
 	[Fact]
-	public void TheCyclesOneChargeEndsAtOnce()
+	public void TheCyclesOneChargeLasts1_2s()
 	{
 		BikeController b = Race("load BIKE1");
 		Steps.Run("wait 2 tap 902 582 wait 0.1");
-		Assert.False(b.isBikeActive || b.isNitroActivated);
+		Assert.False(b.isBikeActive);
+		Assert.True(b.isNitroActivated);
+		Steps.Run("wait 1.1");
+		Assert.False(b.isNitroActivated);
 		Assert.Equal(0, b.nitroCount);
 	}
 
@@ -222,6 +227,8 @@ public class BikeTests
 		Assert.Equal(4 * 4674.394f, pm.finishedLine.position.z, 0);
 		Assert.Equal(1, b.GameSatus);
 		Assert.Equal(3, b.rewardStars);
+		// 03:57 left of 04:00.
+		Assert.Equal("00:03", TimerScript.SharedInstance.elapsedTime);
 		Assert.True(PopUpManager.SharedInstance.isLevelClearBike);
 		Assert.Equal(LEANTWEEN_STATES.LEVELCLEARED_BIKE_POPUP, LeanTweenManager.SharedInstance.currentTween);
 		Assert.Equal(2, PlayerPrefs.GetInt("levelUnlock"));

@@ -194,10 +194,12 @@ public class FightTests
 			Tuple.Create(71, 95, S.PUNCH_KICK), Tuple.Create(96, 99, S.IDLE) })
 		{
 			e.setCurrentStateTo(S.IDLE);
+			EnemyManager.SharedInstance.isEnemyAttacking = false;
 			Random.seed = Seed(r => r >= pick.Item1 && r <= pick.Item2);
 			e.attack();
 			Assert.Equal(pick.Item3, e.currentState);
-			Assert.True(EnemyManager.SharedInstance.isEnemyAttacking);
+			// 96..99 attacks not and leaves the turn free.
+			Assert.Equal(pick.Item3 != S.IDLE, EnemyManager.SharedInstance.isEnemyAttacking);
 		}
 	}
 
@@ -214,6 +216,8 @@ public class FightTests
 		Assert.Equal(S.LEFTPUNCH, first.currentState);
 		second.attack();
 		Assert.Equal(S.IDLE, second.currentState);
+		// Sent back to IDLE, the second leaves the first its turn.
+		Assert.True(EnemyManager.SharedInstance.isEnemyAttacking);
 		// Out of reach, the punch ends at its clip's end and frees the turn.
 		Assert.True(Until(() => first.currentState == S.IDLE, 2));
 		Assert.False(EnemyManager.SharedInstance.isEnemyAttacking);

@@ -71,6 +71,7 @@ public class RobberyTests
 		Steps.Run("hold " + Right + "5");
 		float stop = X;
 		Assert.True(C.isDoorKeyLock2);
+		Assert.Equal(SALMAN_STATES.STANDINGIDLE, S.currentState);
 		Assert.InRange(stop, 22.8f, 23.3f);
 		Steps.Run("hold " + Right + "1");
 		Assert.Equal(stop, X);

@@ -30,6 +30,8 @@ namespace UnityEngine
 			return c;
 		}
 
+		public void StopCoroutine(Coroutine routine) { routine.done = true; }
+
 		public void StopAllCoroutines()
 		{
 			foreach (Coroutine c in Engine.coroutines)
