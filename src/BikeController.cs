@@ -116,8 +116,7 @@ public class BikeController : MonoBehaviour
 
 	public IEnumerator StartRace(float waitTime)
 	{
-		int count = 0;
-		count = 3;
+		int count = 3;
 
 		while (count >= 1)
 		{
@@ -428,7 +427,7 @@ public class BikeController : MonoBehaviour
 		bikeCharacterController.Move(directionVector);
 		// Obstacle hits are not checked during a jump or during the 1.7 s after a hit. This stops
 		// one contact from costing health over and over.
-		if (!isHitToObstacle && currentState != BIKE_STATES.JUMP && Physics.SphereCast(myTransform.position, bikeCharacterController.radius, transform.forward, out hit, 1.2f, (int)sphereCastLayer))
+		if (!isHitToObstacle && currentState != BIKE_STATES.JUMP && Physics.SphereCast(myTransform.position, bikeCharacterController.radius, transform.forward, out hit, 1.2f, sphereCastLayer))
 		{
 			isHitToObstacle = true;
 			setHealthBy((isBikeActive) ? 10 : 10);

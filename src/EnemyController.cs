@@ -422,10 +422,10 @@ public class EnemyController : MonoBehaviour, TransitionHandler
 			// Random.Range(1,101) on ints yields 1–100, so this is an even split. The offset of
 			// 10–19 units along right or left is also an int roll.
 			if(Random.Range(1,101)<=50){
-				pos = myTransform.position + myTransform.right *  (float) Random.Range(10,20);
+				pos = myTransform.position + myTransform.right * Random.Range(10,20);
 				isMovingRightSide = true;
 			}else{
-				pos = myTransform.position +  -myTransform.right * (float) Random.Range(10,20);
+				pos = myTransform.position +  -myTransform.right * Random.Range(10,20);
 				isMovingRightSide = false;
 			}
 			// The target keeps the enemy's height, so the agent aims along the floor.

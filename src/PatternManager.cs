@@ -803,11 +803,11 @@ public class PatternManager : MonoBehaviour {
 		int _index = Random.Range(0, 50);
 		if (_index <= 50)
 		{
-			Transform _temp = Instantiate(cone_3V, new Vector3(position.x, cone_3V.position.y, position.z), Quaternion.identity) as Transform;
+			Instantiate(cone_3V, new Vector3(position.x, cone_3V.position.y, position.z), Quaternion.identity);
 		}
 		else
 		{
-			Transform _temp = Instantiate(cone_3H, new Vector3(position.x, cone_3H.position.y, position.z), Quaternion.identity) as Transform;
+			Instantiate(cone_3H, new Vector3(position.x, cone_3H.position.y, position.z), Quaternion.identity);
 		}
 	}
 	#endregion
@@ -828,7 +828,7 @@ public class PatternManager : MonoBehaviour {
 		if (Lanes [index].position.z - previousCoinsPos.z >= nextCoinsDist && coinsSetCreated < coinsSetCount) {
 			coinsSetCreated++;
 			previousCoinsPos = Lanes [index].position;
-			Transform _temp = Instantiate (coinsSet, new Vector3 (previousCoinsPos.x, coinsSet.position.y, previousCoinsPos.z), Quaternion.identity) as Transform;
+			Instantiate (coinsSet, new Vector3 (previousCoinsPos.x, coinsSet.position.y, previousCoinsPos.z), Quaternion.identity);
 		}
 	}
 	#endregion

@@ -14,7 +14,7 @@ public class PointController : MonoBehaviour {
 	/// </summary>
 	void OnEnable()
 	{
-		screenPos2 = Camera.main.camera.WorldToScreenPoint(BikeController.SharedInstance.transform.position);
+		screenPos2 = Camera.main.WorldToScreenPoint(BikeController.SharedInstance.transform.position);
 		targY = 100;
 		MySound.playSound (SOUND_CLIP.COIN_COLLECT, transform, false);
 		BikeController.SharedInstance.OvertakePoints ++;

@@ -14,7 +14,6 @@ namespace UnityEngine
 
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 
 		// The loop calls this once a frame on components of active scene objects (built-ins override it).
 		internal virtual void EngineStep() { }
