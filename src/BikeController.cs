@@ -360,7 +360,7 @@ public class BikeController : MonoBehaviour
 		accelerationValue = 0.5f;
 	}
 
-	Vector3 cuV = new Vector3(0f, 0f, 0f);
+	Vector3 currentVelocity = new Vector3(0f, 0f, 0f);
 	Vector3 accelaration;
 	void handleMovement()
 	{
@@ -418,7 +418,7 @@ public class BikeController : MonoBehaviour
 		// heading in place.
 		if (Mathf.Abs(accelaration.x) <= accelerationDeadZone)
 		{
-			myTransform.eulerAngles = Vector3.SmoothDamp(myTransform.eulerAngles, new Vector3(0, accelaration.x * Time.deltaTime * AcclereometerSpeed, -accelaration.x * Time.deltaTime * (AcclereometerSpeed + 250)), ref cuV, Time.smoothDeltaTime * 0.001f);
+			myTransform.eulerAngles = Vector3.SmoothDamp(myTransform.eulerAngles, new Vector3(0, accelaration.x * Time.deltaTime * AcclereometerSpeed, -accelaration.x * Time.deltaTime * (AcclereometerSpeed + 250)), ref currentVelocity, Time.smoothDeltaTime * 0.001f);
 		}
 		
 		// Keeps the bike on the road between x -8 and 8, and pins it to the ground at y = 0.

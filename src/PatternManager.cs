@@ -412,10 +412,10 @@ public class PatternManager : MonoBehaviour {
 				AvailabelCar.Add(i);
 		}
 
-		int temp = (int)AvailabelCar [Random.Range (0, AvailabelCar.Count)];
-		AvailabelCar.Remove (temp);
+		int number = (int)AvailabelCar [Random.Range (0, AvailabelCar.Count)];
+		AvailabelCar.Remove (number);
 
-		return temp;
+		return number;
 	}
 	
 	private int getDiffrentlaneIndex(int min, int max)
@@ -426,10 +426,10 @@ public class PatternManager : MonoBehaviour {
 				laneIndex.Add(i);
 		}
 
-		int temp = (int)laneIndex [Random.Range (0, laneIndex.Count)];
-		laneIndex.Remove (temp);
+		int lane = (int)laneIndex [Random.Range (0, laneIndex.Count)];
+		laneIndex.Remove (lane);
 
-		return temp;
+		return lane;
 	}
 	public void generateCars()
 	{

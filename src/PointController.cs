@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class PointController : MonoBehaviour {
 	
-	float GetHitEffect = 0;	
+	float fadeTime = 0;	
 	
 	float targY;
 	
-	Vector3 screenPos2 ;
+	Vector3 screenPos ;
 
 	/// <summary>
 	/// The bike's screen position is captured once, so the label stays where the pickup happened
@@ -14,7 +14,7 @@ public class PointController : MonoBehaviour {
 	/// </summary>
 	void OnEnable()
 	{
-		screenPos2 = Camera.main.WorldToScreenPoint(BikeController.SharedInstance.transform.position);
+		screenPos = Camera.main.WorldToScreenPoint(BikeController.SharedInstance.transform.position);
 		targY = 100;
 		MySound.playSound (SOUND_CLIP.COIN_COLLECT, transform, false);
 		BikeController.SharedInstance.OvertakePoints ++;
@@ -31,11 +31,11 @@ public class PointController : MonoBehaviour {
 	void OnGUI () 
 	{
 		gui.setGUIScale ();
-		GetHitEffect += Time.deltaTime * 30;
+		fadeTime += Time.deltaTime * 30;
 		
-		// Stays fully opaque until GetHitEffect passes 50, and is fully faded by 57.
-		GUI.color = new Color(1, 1, 1, 1 - (GetHitEffect - 50) / 7);
-		gui.BeginGroup(screenPos2.x - 55, screenPos2.y + 150 + targY, 85, 50, string.Empty);
+		// Stays fully opaque until fadeTime passes 50, and is fully faded by 57.
+		GUI.color = new Color(1, 1, 1, 1 - (fadeTime - 50) / 7);
+		gui.BeginGroup(screenPos.x - 55, screenPos.y + 150 + targY, 85, 50, string.Empty);
 		gui.Label(0, 0, 80, 70, PatternManager.SharedInstance.LevelIndex == 4 ? "+1" : "+10", 28, Color.yellow,TextAnchor.UpperLeft);
 		if (PatternManager.SharedInstance.LevelIndex != 4)
 			gui.DrawTexture(43, 8, 25, 25, IMAGE_TYPE.TEX_COIN);
@@ -49,7 +49,7 @@ public class PointController : MonoBehaviour {
 		targY -= Time.deltaTime * 200;
 		if (targY < -100)
 		{
-			GetHitEffect = 0;
+			fadeTime = 0;
 			targY = 100;	 
 			Destroy(gameObject);
 		}

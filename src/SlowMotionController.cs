@@ -25,7 +25,6 @@ public class SlowMotionController : MonoBehaviour {
 			
 			AnimationState _currState = animation[clipName];
 			bool isPlaying = true;
-			float _startTime = 0;
 			float _progressTime = 0;
 			float _timeAtLastFrame = 0;
 			float _timeAtCurrentFrame = 0;
@@ -33,8 +32,8 @@ public class SlowMotionController : MonoBehaviour {
 			
 			animation.Play(clipName);
 			_timeAtLastFrame = Time.realtimeSinceStartup;
-			float delayRot = 2f;
-			delayRot = (delayRot-0.01f);//slower with less value; faster with more value
+			float playSpeed = 2f;
+			playSpeed = (playSpeed-0.01f);//slower with less value; faster with more value
 			
 			//LOW SPEED AFTE PLAY ANIMATION
 			while(isPlaying){
@@ -42,7 +41,7 @@ public class SlowMotionController : MonoBehaviour {
 				deltaTime = _timeAtCurrentFrame - _timeAtLastFrame;
 				_timeAtLastFrame = _timeAtCurrentFrame;
 				// Real seconds scaled by 1.99, so a 3 s clip finishes in about 1.5 s real time.
-				_progressTime += deltaTime * delayRot;
+				_progressTime += deltaTime * playSpeed;
 				
 				_currState.normalizedTime = _progressTime / _currState.length;
 				animation.Sample();

@@ -75,9 +75,9 @@ public class TimerScript : MonoBehaviour {
 	public void getTimeElapsedValue()
 	{
 		// The countdown starts at (totalGameMin-1):60, so that minute is in the seconds.
-		int tempMin = totalGameMin - 1 - minutes;
-		float tempSec =  60 - seconds;
-		elapsedTime = string.Empty + tempMin.ToString("00") + ":" + tempSec.ToString("00");
+		int elapsedMin = totalGameMin - 1 - minutes;
+		float elapsedSec =  60 - seconds;
+		elapsedTime = string.Empty + elapsedMin.ToString("00") + ":" + elapsedSec.ToString("00");
 	}
 	
 	/// <summary>
