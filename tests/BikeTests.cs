@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Checks;
 
-/// <summary>The bike levels: each job of issue 4 through the example's steps, then the rules.</summary>
+/// <summary>The bike levels: played through the example's steps, then the rules.</summary>
 public class BikeTests
 {
 	// The menu comes up (10 s), then the steps run. A level loads 1.7 s after `load`, its intro

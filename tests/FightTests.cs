@@ -6,7 +6,7 @@ using static Checks;
 using S = UnityEngine.ENEMY_FIGHT_STATES;
 using Random = UnityEngine.Random;
 
-/// <summary>The fight levels: each job of issue 5 through the example, then EnemyController's rules.</summary>
+/// <summary>The fight levels: played through the example, then EnemyController's rules.</summary>
 public class FightTests
 {
 	const string Fight4 = "480", Fight5 = "600", Endless = "840";
